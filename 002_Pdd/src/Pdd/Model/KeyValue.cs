@@ -1,0 +1,8 @@
+namespace Pdd.Model
+{
+    public class KeyValue
+    {
+        public string KeyId { get; set; }
+        public string TxtValue { get; set; }
+    }
+}
