@@ -12,6 +12,8 @@ using CefSharp;
 using CefSharp.WinForms;
 using Newtonsoft.Json;
 using System.Web;
+using Pdd;
+using Pdd.common;
 
 namespace page
 {
@@ -99,8 +101,11 @@ namespace page
             webBrowser1.AddressChanged += WebBrowser1_AddressChanged;
             webBrowser1.FrameLoadEnd += WebBrowser1_FrameLoadEnd;
             this.WindowState = System.Windows.Forms.FormWindowState.Minimized;
-            // Starts hidden and minimized; timer1, once enabled, shows the form after 2 seconds.
+            // Starts hidden and minimized; timer1 shows the form after 2 seconds, and timer3
+            // polls for the sign-in page.
             this.Hide();
+            timer1.Start();
+            timer3.Start();
         }
 
         private void WebBrowser1_FrameLoadEnd(object sender, FrameLoadEndEventArgs e)
@@ -227,8 +232,6 @@ namespace page
                     if (dt!=null&&dt.Rows.Count>0)
                     {
                         username = dt.Rows[0]["phone"].ToString();
-                        // Needs a column named password in Dp_Info, which CreateDp_Table does not
-                        // create, so reading it throws unless that column was added later.
                         password = dt.Rows[0]["password"].ToString();
                     }
                     // Clicks every input whose first attribute value is "text"; inputs with no

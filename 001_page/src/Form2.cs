@@ -1,7 +1,7 @@
 using CefSharp;
 using CefSharp.WinForms;
 using Newtonsoft.Json;
-using page.common;
+using Pdd.common;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -148,7 +148,7 @@ namespace page
             // exactly the values signed here, which is why the caller builds t once and passes the
             // same string to both.
             s1 = _m_h5_tk + "&" + t + "&" + appKey + "&" + theData;
-            string sign = BaseTools.SysMd5(s1).ToLower();
+            string sign = SignSort.SysMd5(s1).ToLower();
             return sign;
         }
         private void visitor_SendCookie(Cookie obj)
@@ -201,7 +201,7 @@ namespace page
             // timer1_Tick's catch ends the pass.
             tbname = tbname.Substring(0, tbname.Length - 1);
             string sql = "select * from order_info where order_state=1 and caigoustatu=1 and purchase_zh='" + SqlText(tbname) + "' order by purchase_time desc";
-            DataTable dt = SQLiteHelper.QueryData(sql, databasesfilepath);
+            DataTable dt = Pdd.common.SQLiteHelper.QueryData(sql, databasesfilepath);
             if (dt != null && dt.Rows.Count > 0)
             {
 
@@ -266,14 +266,14 @@ namespace page
                             if (!string.IsNullOrEmpty(Tracking_number) && !string.IsNullOrEmpty(expName))
                             {
                                 string sql2 = "update order_info set delivery_company='" + SqlText(expName) + "',waybill_no='" + SqlText(Tracking_number) + "' where taobao_order_no='" + SqlText(order_no) + "'";
-                                SQLiteHelper.CUDData(sql2, Helper.GetValue("orderdata_DbName"));
+                                Pdd.common.SQLiteHelper.CUDData(sql2, Helper.GetValue("orderdata_DbName"));
                                 //如果自动发货勾选才执行发货
                                 if (checkBox2.Checked)
                                 {
                                     //发货，拼多多、淘宝、微店、蘑菇街  发货
                                     //获取所有已采购状态的未发货订单
                                     string sql1 = "select * from order_info where order_state=1 and caigoustatu=1 and shouhoustatu=0";
-                                    DataTable dt1info = SQLiteHelper.QueryData(sql1, databasesfilepath);
+                                    DataTable dt1info = Pdd.common.SQLiteHelper.QueryData(sql1, databasesfilepath);
                                     if (dt1info != null && dt1info.Rows.Count > 0)
                                     {
                                         //获取全部店铺信息
@@ -335,11 +335,11 @@ namespace page
                                                     {
                                                         // Needs at least one Dp_type=2 shop row; the first
                                                         // row's access_token is used.
-                                                        weidian_accesstoken = dtmgj[0]["access_token"].ToString();
+                                                        string mgj_accesstoken = dtmgj[0]["access_token"].ToString();
                                                         string expCode1 = GetMGJkuaidi(kuaidi);
                                                         if (!string.IsNullOrEmpty(expCode1))
                                                         {
-                                                            bool weidianfhflag = mgjfahuo(expCode1, order_sn, Tracking_number1, weidian_accesstoken);
+                                                            bool weidianfhflag = mgjfahuo(expCode1, order_sn, Tracking_number1, mgj_accesstoken);
                                                             if (!weidianfhflag)
                                                             {
                                                                 nosucc++;
@@ -388,7 +388,7 @@ namespace page
         public DataTable GetDianpuInfo()
         {
             string sql = "select id,Dp_id,Dp_type,Dp_no,Dp_name,ShouQuanGuoqi_time,ShouQuan_state,access_token from  Dg_Info";
-            DataTable dt2 = SQLiteHelper.QueryData(sql, Helper.GetValue("Dp_DbName"));
+            DataTable dt2 = Pdd.common.SQLiteHelper.QueryData(sql, Helper.GetValue("Dp_DbName"));
             return dt2;
         }
         /// <summary>
@@ -405,7 +405,7 @@ namespace page
             resultDic.Clear();
             resultDic.Add("type", "pdd.logistics.companies.get");
 
-            orderInfo = page.common.PddHelper.api_pdd(resultDic, 2, "1", access_token);
+            orderInfo = PddHelper.common_api_pdd(resultDic, 2, "1", access_token);
             resultDic = JsonConvert.DeserializeObject<Dictionary<string, object>>(orderInfo);
             if (resultDic.ContainsKey("logistics_companies_get_response"))
             {
@@ -444,7 +444,7 @@ namespace page
             DataRow[] dd1 = dpinfo.Select("Dp_type=3");
             // Requires a Dp_type=3 shop row; the caller only calls this when one exists.
             string access_token = dd1[0]["access_token"].ToString();
-            orderInfo = page.common.PddHelper.api_weidiankuaidi(access_token);
+            orderInfo = PddHelper.api_weidiankuaidi(access_token);
             resultDic = JsonConvert.DeserializeObject<Dictionary<string, object>>(orderInfo);
             if (resultDic.ContainsKey("result"))
             {
@@ -678,7 +678,7 @@ namespace page
                     resultDic.Add("order_sn", order_sn);
                     resultDic.Add("logistics_id", kuaidibh);
                     resultDic.Add("tracking_number", Tracking_number);
-                    orderInfo = page.common.PddHelper.common_api_pdd(resultDic, 2, "1");
+                    orderInfo = PddHelper.common_api_pdd(resultDic, 2, "1");
                     // Success is recognised only by this literal substring in the response. Only
                     // then is the local order marked shipped.
                     if (orderInfo.Contains("\"is_success\":true"))
@@ -697,7 +697,7 @@ namespace page
                 resultDic.Add("order_sn", order_sn);
                 resultDic.Add("logistics_id", kuaidibh);
                 resultDic.Add("tracking_number", Tracking_number);
-                orderInfo = page.common.PddHelper.common_api_pdd(resultDic, 2, "1");
+                orderInfo = PddHelper.common_api_pdd(resultDic, 2, "1");
                 if (orderInfo.Contains("\"is_success\":true"))
                 {
                     uporderfahuostatu(order_sn);
@@ -719,7 +719,7 @@ namespace page
             // TryGetValue leaves kuaidibh null when the name is not in the shop-type-3 list, and
             // it is passed on as is.
             kdDic_Name_Id2.TryGetValue(kuaidigongsi, out kuaidibh);
-            orderInfo = PddHelper.api_weidianfahuo(kuaidigongsi, kuaidibh, order_sn, Tracking_number, access_token);
+            orderInfo = PddDaDan.DoHelper.fahuoHelper.api_weidianfahuo(kuaidigongsi, kuaidibh, order_sn, Tracking_number, access_token);
             return ss;
         }
         //蘑菇街发货
@@ -765,7 +765,7 @@ namespace page
         {
             //2已发货
             string sql = "update order_info set order_state=2,sendgoods_time='" + GetTimeStamp(System.DateTime.Now) + "' where order_no='" + SqlText(order_sn) + "'";
-            SQLiteHelper.CUDData(sql, Helper.GetValue("orderdata_DbName"));
+            Pdd.common.SQLiteHelper.CUDData(sql, Helper.GetValue("orderdata_DbName"));
         }
         /// <summary>
         /// 把时间转换为时间戳
@@ -902,13 +902,13 @@ namespace page
         {
             // Restoring the checkboxes and text boxes raises their changed handlers, which save
             // the values again; text box values are clamped as they are saved.
-            if (Helper.GetValue("autosend") == "1")
+            if (Helper.GetValue("autosend") != "")
             {
-                this.checkBox2.Checked = true;
+                this.checkBox2.Checked = Helper.GetValue("autosend") == "1";
             }
-            if (Helper.GetValue("autojiance") == "1")
+            if (Helper.GetValue("autojiance") != "")
             {
-                this.checkBox1.Checked = true;
+                this.checkBox1.Checked = Helper.GetValue("autojiance") == "1";
             }
             if (!string.IsNullOrWhiteSpace(Helper.GetValue("Setting")))
             {

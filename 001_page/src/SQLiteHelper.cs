@@ -47,6 +47,7 @@ namespace page
                     CommandText.Append("ShouQuanGuoqi_time NVARCHAR(500),");
                     CommandText.Append("save_time NVARCHAR(500),");
                     CommandText.Append("phone NVARCHAR(500),");
+                    CommandText.Append("password NVARCHAR(500),");
                     CommandText.Append("cookie NVARCHAR(500)");
                     CommandText.Append(")");
                     string sql1 = CommandText.ToString();

@@ -4,7 +4,7 @@ using System.Linq;
 using System.Text;
 using System.Web;
 using Newtonsoft.Json;
-using page.common;
+using Pdd.common;
 
 namespace page.MGJ
 {

@@ -3,7 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Text;
 using System.Windows.Forms;
-using page.common;
+using Pdd.common;
 using System.Net;
 using Newtonsoft.Json;
 using System.Timers;
@@ -119,7 +119,7 @@ namespace page.authorize
                     }
                     Helper.SaveValue("Dp_Name", DpName);
 
-                    Dg_Model dg_model = new Dg_Model();
+                    Pdd.Model.Dg_Model dg_model = new Pdd.Model.Dg_Model();
                     dg_model.Dp_id = abcdefg.owner_id;
                     dg_model.Dp_no = abcdefg.owner_name;
                     dg_model.Dp_type = "1";
@@ -138,7 +138,15 @@ namespace page.authorize
                     System.Data.DataTable dt = new System.Data.DataTable();
                     // Single quotes are doubled so the owner id cannot close the SQL literal. A
                     // null id is matched as an empty string.
-                    dt = SQLiteHelper.QueryData("select * from Dg_Info where Dp_id='" + (abcdefg.owner_id ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    dt = Pdd.common.SQLiteHelper.QueryData("select * from Dg_Info where Dp_id='" + (abcdefg.owner_id ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    if (dt.Rows.Count == 0)
+                    {
+                        Helper.Ins_Dp(dg_model);
+                    }
+                    else
+                    {
+                        Helper.Update_Dp(dg_model);
+                    }
                     return "success";
                 }
                 catch (Exception x)
@@ -319,12 +327,12 @@ namespace page.authorize
             string res = "";
 
             string url = "https://oauth.mogujie.com/auth?response_type=code&app_key=YOUR_APP_KEY&redirect_uri=http%3A%2F%2Fwww.shop-auth.example%2Fapp%2Fopen%2Fmogujie%2Fapi.php&state=1";
-            string str = HttpHelper.HttpGet6(url, "", "", cookie_str, "");
+            string str = HttpHelper.HttpGet4(url, "", "", cookie_str, "");
             // A null reply or one without a code makes a later line throw. That exception reaches
             // the caller.
             model2 m1 = JsonConvert.DeserializeObject<model2>(str);
             string uurl = "https://oauth.mogujie.com/token?code=" + m1.code + "&grant_type=authorization_code&app_key=YOUR_APP_KEY&app_secret=YOUR_APP_SECRET&redirect_uri=http%3A%2F%2Fwww.shop-auth.example%2Fapp%2Fopen%2Fmogujie%2Fapi.php&state=1";
-            string ss = HttpHelper.HttpGet6(uurl, "", "", cookie_str, "");
+            string ss = HttpHelper.HttpGet4(uurl, "", "", cookie_str, "");
             MoGuJie_returnAccessToken returnstr = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(ss);
             if (returnstr.ErrorMsg == "成功！")
             {

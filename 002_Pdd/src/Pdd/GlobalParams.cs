@@ -14,6 +14,11 @@ namespace Pdd
         /// </summary>
         public static string[] banben_Array;
 
+        /// <summary>
+        /// The shop account that Form1 browses for; the start sets it from its argument.
+        /// </summary>
+        public static string DpName = "";
+
 
         public static Dictionary<string, string> dic_kd_wd = new Dictionary<string, string>();//微店快递
         public static Dictionary<string, string> dic_kd_pdd = new Dictionary<string, string>();//拼多多快递

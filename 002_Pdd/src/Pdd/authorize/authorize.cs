@@ -340,7 +340,7 @@ namespace Pdd.authorize
             string url1 = "https://openapi.mogujie.com/invoke";
 
             string timestamp = Helper.GetTimeStamp();
-            string sign = "YOUR_MOGUJIE_APP_SECRET";
+            string sign = Helper.GetValue("AppSecret");
 
             // The sign is the secret, then every request parameter except sign as key followed by
             // value in ascending key order, then the secret again. Any parameter added to or

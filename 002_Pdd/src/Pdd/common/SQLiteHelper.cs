@@ -844,7 +844,7 @@ namespace Pdd.common
         {
             SQLiteConnection sqliteCon = new SQLiteConnection("Data Source=" + database_Name);
             System.Data.SQLite.SQLiteCommand sqliteCmd = sqliteCon.CreateCommand();
-            // Open is called here without SetPassword first.
+            sqliteCon.SetPassword(key_mima);
             sqliteCon.Open();
             System.Data.SQLite.SQLiteTransaction sqlitTran = sqliteCon.BeginTransaction();
             bool result = false;

@@ -1,5 +1,5 @@
 using JD.common;
-using JD.Model.JD.YunShouquan;
+using yun_model = page.authorize.authorize.yun_model;
 using Newtonsoft.Json;
 using Pdd;
 using Pdd.common;

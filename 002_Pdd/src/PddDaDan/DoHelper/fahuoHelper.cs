@@ -137,7 +137,7 @@ namespace PddDaDan.DoHelper
 
         public void GetWeiDiankuaidilist(string access_token)
         {
-            string result = "";
+            string result = Pdd.common.PddHelper.api_weidiankuaidi(access_token);
             Dictionary<string, object> dic1 = new Dictionary<string, object>();
             dic1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(result);
             if (dic1.ContainsKey("result"))
@@ -436,7 +436,7 @@ namespace PddDaDan.DoHelper
             dic.Add("timestamp", Timestamp);
             string sign = signRequest(dic, "YOUR_MOGUJIE_APP_SECRET", functions);
             // The sent sign is the MD5 of the concatenated string from signRequest.
-            string sign2 = Pdd.common.Helper.SysMd5(sign);
+            string sign2 = page.SignSort.SysMd5(sign);
             Dictionary<string, object> dic2 = new Dictionary<string, Object>();
             dic2.Add("access_token", access_token);
             dic2.Add("app_key", "YOUR_MOGUJIE_APP_KEY");

@@ -1,4 +1,4 @@
-using MoGuJie;
+using SignSort = page.SignSort;
 using Pdd.common;
 using System;
 using System.Collections.Generic;

@@ -27,9 +27,9 @@ namespace Pdd.Model.Pdd
         public string is_more_sku { get; set; }
         public string goods_quantity { get; set; }
         public string is_onsale { get; set; }
-        /// <summary>
-        /// back_Guanli3 is not defined among these types.
-        /// </summary>
         public List<back_Guanli3> sku_list { get; set; }
+    }
+   public class back_Guanli3
+    {
     }
 }
