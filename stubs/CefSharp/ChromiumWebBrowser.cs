@@ -57,7 +57,15 @@ namespace CefSharp.WinForms
             if (!started)
             {
                 started = true;
-                BeginInvoke((Action)(() => Navigate(startAddress, true)));
+                // Loaded from the window's message loop once the code that made the control has
+                // run (a message to this handle could be lost, as the handle may be made anew).
+                System.Windows.Forms.Timer first = new System.Windows.Forms.Timer { Interval = 1 };
+                first.Tick += (sender, args) =>
+                {
+                    first.Dispose();
+                    Navigate(startAddress, true);
+                };
+                first.Start();
             }
         }
 

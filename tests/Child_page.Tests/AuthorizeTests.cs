@@ -1,0 +1,79 @@
+using Pdd.common;
+using System.Data;
+using System.Net;
+using System.Web;
+using Xunit;
+
+namespace Child_page.Tests
+{
+    public class AuthorizeTests
+    {
+        /// <summary>
+        /// A code from the platform's authorization page, as the browser would be sent back with.
+        /// </summary>
+        private static string CodeFrom(string page)
+        {
+            HttpWebRequest request = (HttpWebRequest)WebRequest.Create(page);
+            request.AllowAutoRedirect = false;
+            using (HttpWebResponse response = (HttpWebResponse)request.GetResponse())
+            {
+                return HttpUtility.ParseQueryString(new System.Uri(response.Headers["Location"]).Query)["code"];
+            }
+        }
+
+        [Fact]
+        public void TheAuthorizationWindowBindsAWeidianShop()
+        {
+            Workspace.Fresh();
+            using (UiThread ui = new UiThread())
+            {
+                // No saved code: shouquan opens the window, which gets one from the page.
+                Assert.Equal("", ui.Invoke(() => Pdd.authorize.authorize.shouquan("1")));
+                Workspace.Until(() => Workspace.Shops("Dp_id='wd-3001'").Rows.Count == 1);
+            }
+            DataRow shop = Workspace.Shops("Dp_id='wd-3001'").Rows[0];
+            Assert.Equal("微店测试店", shop["Dp_name"]);
+            Assert.Equal("3", shop["Dp_type"]);
+            Assert.Equal(shop["access_token"], Helper.GetValue("access_token"));
+            Assert.True(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan(shop["access_token"].ToString()));
+            Assert.False(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan("wd-token-3001"));
+        }
+
+        [Fact]
+        public void ThePinduoduoExchangeOfTheFirstPartSavesTheShopRow()
+        {
+            Workspace.Fresh();
+            Helper.SaveValue("url", "https://open-api.pinduoduo.com/oauth/token");
+            string code = CodeFrom("https://mms.pinduoduo.com/open.html?response_type=code&client_id=YOUR_CLIENT_ID&redirect_uri=http://www.shop-auth.example/app/pdd/open.php");
+            Assert.Equal("success", page.authorize.authorize.GetAccess_token(code, "1"));
+            DataRow shop = Workspace.Shops("Dp_id='pdd-1001'").Rows[0];
+            Assert.Equal("拼多多测试店", shop["Dp_name"]);
+            Assert.Equal(Helper.GetValue("access_token"), shop["access_token"]);
+            // A code is spent once.
+            Assert.Equal("授权失败", page.authorize.authorize.GetAccess_token(code, "1"));
+        }
+
+        [Fact]
+        public void ARefreshUpdatesTheShopsToken()
+        {
+            Workspace.Fresh();
+            Workspace.AddShop("1", "pdd-1001", "pdd-token-1001", "pdd-refresh-1001");
+            Assert.Equal("刷新token刷新成功", Pdd.authorize.authorize.refreshAccess_token("pdd-refresh-1001"));
+            DataTable rows = Workspace.Shops("Dp_id='pdd-1001'");
+            Assert.Equal(1, rows.Rows.Count);
+            Assert.NotEqual("pdd-token-1001", rows.Rows[0]["access_token"]);
+            Assert.Equal(Helper.GetValue("refresh_token"), rows.Rows[0]["refresh_token"]);
+            Assert.Equal("拼多多测试店", rows.Rows[0]["Dp_name"]);
+        }
+
+        [Fact]
+        public void AnExchangeTheMakersServerRefusesLeavesNoRow()
+        {
+            Workspace.Fresh();
+            Helper.SaveValue("pingtaishouquan", "1");
+            Helper.SaveValue("code", CodeFrom("https://mms.pinduoduo.com/open.html?redirect_uri=http://www.shop-auth.example/app/pdd/open.php"));
+            Assert.Equal("授权失败", Pdd.authorize.authorize.shouquan("1"));
+            Assert.Equal(0, Workspace.Shops("1=1").Rows.Count);
+        }
+    }
+}

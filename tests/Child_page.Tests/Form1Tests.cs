@@ -1,0 +1,33 @@
+using Pdd;
+using System.Collections.Generic;
+using System.Data;
+using System.Data.SQLite;
+using System.IO;
+using Xunit;
+
+namespace Child_page.Tests
+{
+    public class Form1Tests
+    {
+        private static string Code(string db)
+        {
+            DataTable dt = page.SQLiteHelper.QueryData("select code from Dp_Info where Dp_no=@Dp_no", new List<SQLiteParameter> { new SQLiteParameter("@Dp_no", "shopA") }, db);
+            return dt.Rows[0]["code"].ToString();
+        }
+
+        [Fact]
+        public void TheShopsSignInStateFollowsTheSellerCentre()
+        {
+            string db = Path.Combine(Workspace.Fresh(), "dp.sqlite");
+            page.SQLiteHelper.CUDData("insert into Dp_Info (Dp_no,code,phone,password) values ('shopA','','shopA','shopA-pass')", db);
+            GlobalParams.DpName = "shopA";
+            using (UiThread ui = new UiThread(() => new page.Form1()))
+            {
+                // Not signed in: the seller centre sends the browser to its sign-in page.
+                Workspace.Until(() => Code(db) == "0");
+                ui.Invoke(() => ui.Field<CefSharp.WinForms.ChromiumWebBrowser>("webBrowser1").Load("https://sellertw.shopeesz.com/account/signin?username=shopA&password=shopA-pass"));
+                Workspace.Until(() => Code(db) == "1");
+            }
+        }
+    }
+}
