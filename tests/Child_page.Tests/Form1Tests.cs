@@ -2,6 +2,7 @@ using Pdd;
 using System.Collections.Generic;
 using System.Data;
 using System.Data.SQLite;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -21,13 +22,18 @@ namespace Child_page.Tests
             string db = Path.Combine(Workspace.Fresh(), "dp.sqlite");
             page.SQLiteHelper.CUDData("insert into Dp_Info (Dp_no,code,phone,password) values ('shopA','','shopA','shopA-pass')", db);
             GlobalParams.DpName = "shopA";
+            // Another shop's window, started as the program is.
+            Process other = Process.Start(new ProcessStartInfo("mono", typeof(page.Program).Assembly.Location + " shopB") { UseShellExecute = false });
             using (UiThread ui = new UiThread(() => new page.Form1()))
             {
                 // Not signed in: the seller centre sends the browser to its sign-in page.
                 Workspace.Until(() => Code(db) == "0");
                 ui.Invoke(() => ui.Field<CefSharp.WinForms.ChromiumWebBrowser>("webBrowser1").Load("https://sellertw.shopeesz.com/account/signin?username=shopA&password=shopA-pass"));
                 Workspace.Until(() => Code(db) == "1");
+                Assert.False(other.HasExited);
             }
+            // Closing the window ends every Child_page.
+            Workspace.Until(() => other.HasExited);
         }
     }
 }

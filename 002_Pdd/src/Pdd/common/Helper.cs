@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Data.SQLite;
 using System.Diagnostics;
 using System.IO;
+using System.Linq;
 
 namespace Pdd.common
 {
@@ -78,13 +79,22 @@ namespace Pdd.common
             return DateTimeOffset.FromUnixTimeSeconds((long)unixSeconds).LocalDateTime.ToString("yyyy-MM-dd HH:mm:ss");
         }
 
+        /// <summary>
+        /// Ends the processes of that name. Under Mono a program's process bears the runtime's
+        /// name, and its command line names the program (name.exe).
+        /// </summary>
         public static void KillProcess(string name)
         {
-            foreach (Process process in Process.GetProcessesByName(name))
+            foreach (Process process in Process.GetProcesses())
             {
                 try
                 {
-                    process.Kill();
+                    string cmdline = Path.Combine("/proc", process.Id.ToString(), "cmdline");
+                    if (process.ProcessName == name || (process.ProcessName.StartsWith("mono") && File.Exists(cmdline)
+                        && File.ReadAllText(cmdline).Split('\0').Any(arg => Path.GetFileName(arg) == name + ".exe")))
+                    {
+                        process.Kill();
+                    }
                 }
                 catch (Exception)
                 {
