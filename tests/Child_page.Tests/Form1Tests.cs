@@ -22,8 +22,10 @@ namespace Child_page.Tests
             string db = Path.Combine(Workspace.Fresh(), "dp.sqlite");
             page.SQLiteHelper.CUDData("insert into Dp_Info (Dp_no,code,phone,password) values ('shopA','','shopA','shopA-pass')", db);
             GlobalParams.DpName = "shopA";
-            // Another shop's window, started as the program is.
-            Process other = Process.Start(new ProcessStartInfo("mono", typeof(page.Program).Assembly.Location + " shopB") { UseShellExecute = false });
+            // Another shop's window, started as the program is, in a folder of its own.
+            string otherFolder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "child_page_tests", "shopB-" + Path.GetRandomFileName())).FullName;
+            File.Copy(Path.Combine(Path.GetDirectoryName(db), "settings.ini"), Path.Combine(otherFolder, "settings.ini"));
+            Process other = Process.Start(new ProcessStartInfo("mono", typeof(page.Program).Assembly.Location + " shopB") { UseShellExecute = false, WorkingDirectory = otherFolder });
             using (UiThread ui = new UiThread(() => new page.Form1()))
             {
                 // Not signed in: the seller centre sends the browser to its sign-in page.
