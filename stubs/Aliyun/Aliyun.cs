@@ -95,8 +95,6 @@ namespace Aliyun.Acs.Dysmsapi.Model.V20170525
 
     public class SendSmsResponse
     {
-        public string RequestId { get; set; }
-        public string BizId { get; set; }
         public string Code { get; set; }
         public string Message { get; set; }
     }

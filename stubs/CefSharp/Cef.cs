@@ -63,14 +63,12 @@ namespace CefSharp
 
     public class AddressChangedEventArgs : EventArgs
     {
-        public AddressChangedEventArgs(IBrowser browser, string address)
+        public AddressChangedEventArgs(IBrowser browser)
         {
             Browser = browser;
-            Address = address;
         }
 
         public IBrowser Browser { get; private set; }
-        public string Address { get; private set; }
     }
 
     public class FrameLoadEndEventArgs : EventArgs
@@ -78,13 +76,9 @@ namespace CefSharp
         public FrameLoadEndEventArgs(IBrowser browser)
         {
             Browser = browser;
-            Frame = browser.MainFrame;
-            Url = Frame.Url;
         }
 
         public IBrowser Browser { get; private set; }
-        public IFrame Frame { get; private set; }
-        public string Url { get; private set; }
     }
 
     public static class Cef

@@ -146,7 +146,7 @@ namespace CefSharp.WinForms
                     {
                         BeginInvoke((Action)(() => view.Text = body));
                     }
-                    AddressChanged?.Invoke(this, new AddressChangedEventArgs(this, final));
+                    AddressChanged?.Invoke(this, new AddressChangedEventArgs(this));
                     FrameLoadEnd?.Invoke(this, new FrameLoadEndEventArgs(this));
                 }
             }) { IsBackground = true }.Start();
