@@ -1,7 +1,6 @@
 // Stand-in for Pinduoduo's open platform: the API router (gw-api.pinduoduo.com/api/router), the
 // token endpoint (open-api.pinduoduo.com/oauth/token) and the authorization page
 // (mms.pinduoduo.com). Shops, couriers and orders come from the "pinduoduo" part of data.json.
-using System.Text.Json;
 
 public static class Pinduoduo
 {
@@ -95,14 +94,7 @@ public static class Pinduoduo
     /// </summary>
     public static async Task<IResult> OAuth(HttpRequest request)
     {
-        Dictionary<string, string> fields = new Dictionary<string, string>();
-        using (JsonDocument body = await JsonDocument.ParseAsync(request.Body))
-        {
-            foreach (JsonProperty property in body.RootElement.EnumerateObject())
-            {
-                fields[property.Name] = property.Value.ToString();
-            }
-        }
+        Dictionary<string, string> fields = await Store.Fields(request);
         lock (Store.Gate)
         {
             if (Data.Secret(fields.GetValueOrDefault("client_id")) != fields.GetValueOrDefault("client_secret") || !fields.ContainsKey("client_secret"))

@@ -56,6 +56,7 @@ namespace Child_page.Tests
             Helper.SaveValue("access_token", "mgj-token-2001");
             Assert.Equal("成功", (string)JObject.Parse(new page.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
             Assert.Equal("成功", (string)JObject.Parse(new Pdd.Model.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
+            Assert.Equal("蘑菇街测试店", (string)JObject.Parse(new Pdd.Model.MGJ.CallAPI().GetApi_json("", "", "xiaodian.shop.getshop"))["result"]["data"]["name"]);
             Helper.SaveValue("AppSecret", "WRONG_SECRET");
             Assert.Equal("签名错误", (string)JObject.Parse(new page.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
         }
