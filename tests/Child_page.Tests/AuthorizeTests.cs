@@ -22,7 +22,7 @@ namespace Child_page.Tests
         }
 
         [Fact]
-        public void TheAuthorizationWindowBindsAWeidianShop()
+        public void TheAuthorizationWindowBindsWeidianAndChuchujieShops()
         {
             Workspace.Fresh();
             using (UiThread ui = new UiThread())
@@ -37,6 +37,19 @@ namespace Child_page.Tests
             Assert.Equal(shop["access_token"], Helper.GetValue("access_token"));
             Assert.True(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan(shop["access_token"].ToString()));
             Assert.False(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan("wd-token-3001"));
+
+            // Chuchujie: the name comes from the seller page, read with the window's sign-in cookies.
+            Helper.SaveValue("code", "");
+            Helper.SaveValue("pingtaishouquan", "4");
+            Helper.SaveValue("GetCode_Url", "http://open.chuchujie.com/index.php/Auth/Auth/authorize?app_id=YOUR_CHUCHUJIE_APP_ID&redirect_uri=http://www.shop-auth.example/app/ccj/callback");
+            using (UiThread ui = new UiThread())
+            {
+                ui.Invoke(() => Pdd.authorize.authorize.shouquan("1"));
+                Workspace.Until(() => Workspace.Shops("Dp_id='ccj-4001'").Rows.Count == 1);
+            }
+            DataRow ccj = Workspace.Shops("Dp_id='ccj-4001'").Rows[0];
+            Assert.Equal("楚楚街测试店", ccj["Dp_name"]);
+            Assert.Contains("ccj-session-4001", ccj["cookie"].ToString());
         }
 
         [Fact]

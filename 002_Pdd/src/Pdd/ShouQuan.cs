@@ -10,8 +10,9 @@ namespace Pdd
     /// <summary>
     /// The authorization window. It shows the platform's authorization page from the setting
     /// "GetCode_Url", takes the code from the address that page sends the browser back to,
-    /// saves it as "code" and runs authorize.shouquan for the platform in "pingtaishouquan".
-    /// It closes on success and shows the failure in its title otherwise.
+    /// saves it as "code", puts the browser's cookies into authorize.cookie_str and runs
+    /// authorize.shouquan for the platform in "pingtaishouquan". It closes on success and shows
+    /// the failure in its title otherwise.
     /// </summary>
     public class ShouQuan : Form
     {
@@ -38,6 +39,11 @@ namespace Pdd
             this.BeginInvoke((Action)(() =>
             {
                 Helper.SaveValue("code", code);
+                // The seller's sign-in cookies from the platform's pages go with the exchange.
+                Pdd.authorize.authorize.cookie_str = "";
+                page.Form2.CookieVisitor visitor = new page.Form2.CookieVisitor();
+                visitor.SendCookie += cookie => Pdd.authorize.authorize.cookie_str += cookie.Name + "=" + cookie.Value + "; ";
+                Cef.GetGlobalCookieManager().VisitAllCookies(visitor);
                 string result = Pdd.authorize.authorize.shouquan("1");
                 if (result == "success")
                 {
