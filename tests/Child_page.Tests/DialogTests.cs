@@ -114,8 +114,10 @@ namespace Child_page.Tests
             Assert.True(Validation.Ispassword("abc123"));
             Assert.True(Validation.QQ("12345"));
             Assert.False(Validation.QQ("1234"));
+            Assert.False(Validation.QQ("qq12345"));
             Assert.True(Validation.Mobile("13912345678"));
             Assert.False(Validation.Mobile("12912345678"));
+            Assert.False(Validation.Mobile("139123456789"));
         }
     }
 }

@@ -62,6 +62,14 @@ namespace Child_page.Tests
         }
 
         [Fact]
+        public void ACategoryTemplateWithPagedValuesLoads()
+        {
+            string json = "{\"mall_template_get_response\":{\"modules\":[{\"propertys\":[{\"name\":\"颜色\",\"values\":{\"total\":1,\"content\":[{\"vid\":\"1\",\"value\":\"红\"}]}}]}]}}";
+            Pdd.Model.Pdd.TuShu template = Newtonsoft.Json.JsonConvert.DeserializeObject<Pdd.Model.Pdd.TuShu>(json);
+            Assert.Contains("红", template.mall_template_get_response.modules[0].propertys[0].values.ToString());
+        }
+
+        [Fact]
         public void QueryTranWritesToAnEncryptedFile()
         {
             Workspace.Fresh();

@@ -23,7 +23,7 @@ namespace Pdd
         public static bool QQ(string txt1)
         {
             bool error = false;
-            string qq = "[1-9][0-9]{4,}";
+            string qq = "^[1-9][0-9]{4,}$";
             Regex regex = new Regex(qq);
             if (regex.IsMatch(txt1))
             {
@@ -39,7 +39,7 @@ namespace Pdd
         public static bool Mobile(string txt1)
         {
             bool error = false;
-            Regex regex = new Regex("^[1]+[3,4,5,6,7,8,9]+\\d{9}");
+            Regex regex = new Regex("^[1][3456789]\\d{9}$");
             if (regex.IsMatch(txt1))
             {
                 error = true;

@@ -115,7 +115,8 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
-                // The exception is rethrown unchanged, and the connection stays open on this path.
+                // The exception is rethrown unchanged, after the connection is closed.
+                sld_Connection.Close();
                 throw;
             }
         }
@@ -250,6 +251,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
         }
@@ -294,6 +296,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
         }
@@ -342,6 +345,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
 
@@ -355,10 +359,12 @@ namespace Pdd.common
         /// <param name="Db_Name"></param>
         public static void CreateDg_Table(string Db_Name)
         {
-            // With an empty name, CreateDataBase runs first so that the Dp_DbName key is set.
+            // With an empty name, CreateDataBase makes the Dp database with this table and sets the
+            // Dp_DbName key, so nothing is left to create.
             if (Db_Name == "")
             {
                 CreateDataBase();
+                return;
             }
             // The table is always created in the stored Dp path, whatever the argument was.
             Db_Name = Helper.GetValue("Dp_DbName");
@@ -401,6 +407,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
 
@@ -436,6 +443,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
 
@@ -536,6 +544,7 @@ namespace Pdd.common
             }
             catch (Exception ex)
             {
+                sld_Connection.Close();
                 throw;
             }
         }
@@ -934,10 +943,10 @@ namespace Pdd.common
             // An empty address chooses a log file per day.
             if (LogAddress == "")
             {
-                // Month and day are not zero-padded. For example, March 5 gives
-                // "E:\{year}-3-5_Log.log". Files from different days therefore do not sort in date
-                // order by name.
-                LogAddress = "E:\\" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day + "_Log.log";
+                // The file sits in the working folder, beside the databases. Month and day are not
+                // zero-padded. For example, March 5 gives "{year}-3-5_Log.log". Files from
+                // different days therefore do not sort in date order by name.
+                LogAddress = System.IO.Directory.GetCurrentDirectory() + "\\" + DateTime.Now.Year + "-" + DateTime.Now.Month + "-" + DateTime.Now.Day + "_Log.log";
             }
 
             FileInfo aFile = new FileInfo(LogAddress);

@@ -3,8 +3,8 @@ using System.Collections.Generic;
 namespace Pdd.Model.Pdd
 {
     /// <summary>
-    /// Same response as ShuxingModel, but properties keep values as a plain string and all numbers
-    /// as strings.
+    /// Same response as ShuxingModel, but properties keep values untyped and all numbers as
+    /// strings.
     /// </summary>
     public class TuShu
     {
@@ -101,10 +101,9 @@ namespace Pdd.Model.Pdd
         public string ref_pid { get; set; }
 
         /// <summary>
-        /// values is a string here, while ShuxingModel maps the same key to an object.
-        /// Deserializing an object value into this string property fails.
+        /// values is the paged object that ShuxingModel maps, kept here as it came.
         /// </summary>
-        public string values { get; set; }
+        public object values { get; set; }
 
         /// <summary>
         /// Lists of raw strings; null when missing.
