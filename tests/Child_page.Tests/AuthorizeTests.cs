@@ -25,6 +25,8 @@ namespace Child_page.Tests
         public void TheAuthorizationWindowBindsWeidianAndChuchujieShops()
         {
             Workspace.Fresh();
+            // Another Weidian shop, bound before without a phone, keeps its row.
+            Helper.Ins_Dp(new Pdd.Model.Dg_Model { Dp_id = "wd-3999", Dp_type = "3", phone = "" });
             using (UiThread ui = new UiThread())
             {
                 // No saved code: shouquan opens the window, which gets one from the page.
@@ -37,6 +39,7 @@ namespace Child_page.Tests
             Assert.Equal(shop["access_token"], Helper.GetValue("access_token"));
             Assert.True(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan(shop["access_token"].ToString()));
             Assert.False(PddDaDan.DoHelper.WeiDianHelper.judgeShouquan("wd-token-3001"));
+            Assert.Equal(1, Workspace.Shops("Dp_id='wd-3999'").Rows.Count);
 
             // Chuchujie: the name comes from the seller page, read with the window's sign-in cookies.
             Helper.SaveValue("code", "");
@@ -64,6 +67,18 @@ namespace Child_page.Tests
             Assert.Equal(Helper.GetValue("access_token"), shop["access_token"]);
             // A code is spent once.
             Assert.Equal("授权失败", page.authorize.authorize.GetAccess_token(code, "1"));
+        }
+
+        [Fact]
+        public void AMogujieExchangeSavesTheShopWithItsExpiryAhead()
+        {
+            Workspace.Fresh();
+            Helper.SaveValue("url", "https://oauth.mogujie.com/token");
+            string code = CodeFrom("https://oauth.mogujie.com/authorize?app_key=YOUR_APP_KEY&redirect_uri=http://www.shop-auth.example/app/mogujie/callback");
+            Assert.Equal("success", Pdd.authorize.authorize.GetmgjAccess_token(code));
+            DataRow shop = Workspace.Shops("Dp_id='mgj-2001'").Rows[0];
+            Assert.Equal("蘑菇街测试店", shop["Dp_name"]);
+            Assert.True(long.Parse(shop["expire"].ToString()) > long.Parse(Helper.GetTimeStamp()));
         }
 
         [Fact]

@@ -215,10 +215,10 @@ namespace page.authorize
             {
                 try
                 {
-                    string refresh_expires_in = abcdefg.refresh_expires_in;
+                    // The "expire" setting holds now plus refresh_expires_in, an absolute time as in
+                    // the other exchanges.
+                    string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(abcdefg.refresh_expires_in)).ToString();
                     Helper.SaveValue("access_token", abcdefg.access_token);
-                    // The "expire" setting holds refresh_expires_in exactly as the server returned
-                    // it.
                     Helper.SaveValue("expire", refresh_expires_in);
                     Helper.SaveValue("refresh_token", abcdefg.refresh_token);
                     Helper.SaveValue("Dp_name", Helper.GetValue("userlogincode") + "|" + Helper.GetValue("userpassword"));
@@ -266,7 +266,7 @@ namespace page.authorize
                             "version1.0{4}",
                             abcdefg.access_token, Helper.GetValue("AppKey"),
                             "xiaodian.shop.getshop",
-                            timestamp2, psname2);
+                            timestamp3, psname2);
 
                         byte[] md5bytes3 = Encoding.Default.GetBytes(psname12);
                         System.Security.Cryptography.MD5 md53 = new System.Security.Cryptography.MD5CryptoServiceProvider();
@@ -279,7 +279,7 @@ namespace page.authorize
                         paras3.Add("method", "xiaodian.shop.getshop");
                         paras3.Add("format", "json");
                         paras3.Add("sign", md5str3);
-                        paras3.Add("timestamp", timestamp2);
+                        paras3.Add("timestamp", timestamp3);
                         paras3.Add("sign_method", "md5");
                         paras3.Add("version", "1.0");
                         returnstr2 = HttpHelper.Post(url3, paras3).TrimStart('"').TrimEnd('"');
@@ -289,7 +289,7 @@ namespace page.authorize
                         {
                             try
                             {
-                                string refresh_expires_in = abcdefg.refresh_expires_in;
+                                string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(abcdefg.refresh_expires_in)).ToString();
                                 Helper.SaveValue("access_token", abcdefg.access_token);
                                 Helper.SaveValue("expire", refresh_expires_in);
                                 Helper.SaveValue("refresh_token", abcdefg.refresh_token);

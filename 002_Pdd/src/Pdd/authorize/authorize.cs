@@ -239,7 +239,8 @@ namespace Pdd.authorize
                 cookie_str = cookie_str + item + "=" + dic_cookie_str[item] + "; ";
             }
 
-            if (obj.status.status_reason == "success")
+            // An empty body parses to null, and the exchange has failed.
+            if (obj != null && obj.status.status_reason == "success")
             {
                 try
                 {
@@ -286,13 +287,18 @@ namespace Pdd.authorize
 
                     DataTable dt_sel = new DataTable();
 
-                    // Rows here are matched by phone rather than Dp_id and updated through
-                    // Update_Dp_auto. With the default empty zh, the lookup is phone=''.
+                    // Rows here are matched by phone and updated through Update_Dp_auto. Without a
+                    // phone (zh empty, as shouquan calls it), only this shop's own row among them
+                    // counts, and it is updated by its Dp_id.
                     dt_sel = SQLiteHelper.QueryData("select * from Dg_info where phone='" + SqlText(zh) + "'", Helper.GetValue("Dp_DbName"));
 
-                    if (dt_sel.Rows.Count == 0)
+                    if (dt_sel.Select(zh == "" ? "Dp_id='" + SqlText(obj.result.openid) + "'" : "").Length == 0)
                     {
                         Helper.Ins_Dp(add_model);
+                    }
+                    else if (zh == "")
+                    {
+                        Helper.Update_Dp(add_model);
                     }
                     else
                     {
@@ -309,8 +315,8 @@ namespace Pdd.authorize
             else
             {
                 // On failure the platform's own status_reason is returned instead of a fixed
-                // message.
-                return obj.status.status_reason;
+                // message, when there is one.
+                return obj == null ? "授权失败" : obj.status.status_reason;
             }
         }
         #endregion
@@ -387,10 +393,9 @@ namespace Pdd.authorize
                 try
                 {
 
-                    // This value is stored as received, with no current timestamp added, and is
-                    // converted as a timestamp below. The other exchanges store now plus the
-                    // lifetime.
-                    string refresh_expires_in = obj.refresh_expires_in;
+                    // The lifetime in seconds is added to now, as in the other exchanges and the
+                    // refresh, and converted as a timestamp below.
+                    string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(obj.refresh_expires_in)).ToString();
 
 
                     Helper.SaveValue("access_token", obj.access_token);
@@ -654,8 +659,9 @@ namespace Pdd.authorize
             {
                 Pdd_Shouquan obj = JsonConvert.DeserializeObject<Pdd_Shouquan>(json);
 
-                // Without a new access_token, nothing is saved and the method returns "".
-                if (!string.IsNullOrEmpty(obj.access_token))
+                // Without a new access_token, or with an empty body that parses to null, nothing
+                // is saved and the method returns "".
+                if (obj != null && !string.IsNullOrEmpty(obj.access_token))
                 {
                     string Mendian_name = "";
 
@@ -796,7 +802,7 @@ namespace Pdd.authorize
             {
                 WeiDian_returnAccessToken obj = JsonConvert.DeserializeObject<WeiDian_returnAccessToken>(json);
 
-                if (obj.status.status_reason == "success")
+                if (obj != null && obj.status.status_reason == "success")
                 {
                     try
                     {   
@@ -854,7 +860,7 @@ namespace Pdd.authorize
             {
                 MoGuJie_returnAccessToken obj = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(json);
 
-                if (obj.ErrorMsg == "成功！")
+                if (obj != null && obj.ErrorMsg == "成功！")
                 {
                     try
                     {
