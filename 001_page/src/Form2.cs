@@ -720,6 +720,15 @@ namespace page
             // it is passed on as is.
             kdDic_Name_Id2.TryGetValue(kuaidigongsi, out kuaidibh);
             orderInfo = PddDaDan.DoHelper.fahuoHelper.api_weidianfahuo(kuaidigongsi, kuaidibh, order_sn, Tracking_number, access_token);
+            // Weidian answers status_code 0 when the order has shipped; only then is it marked so.
+            if (orderInfo.Contains("\"status_code\":0"))
+            {
+                uporderfahuostatu(order_sn);
+            }
+            else
+            {
+                ss = false;
+            }
             return ss;
         }
         //蘑菇街发货

@@ -82,6 +82,22 @@ namespace Child_page.Tests
         }
 
         [Fact]
+        public void TheShippingHelpersWeidianExchangeSavesTheShopForItsRefresh()
+        {
+            Workspace.Fresh();
+            string code = CodeFrom("https://oauth.open.weidian.com/oauth2/authorize?appkey=YOUR_WEIDIAN_APP_KEY&redirect_uri=http://www.shop-auth.example/app/weidian/callback");
+            Assert.Equal("success", PddDaDan.DoHelper.WeiDianHelper.GetAccess_token(code));
+            DataRow shop = Workspace.Shops("Dp_id='wd-3001'").Rows[0];
+            Assert.Equal("3", shop["Dp_type"]);
+            Assert.True(PddDaDan.DoHelper.WeiDianHelper.refreshAccess_token(shop["refresh_token"].ToString()));
+            Assert.NotEqual(shop["access_token"], Workspace.Shops("Dp_id='wd-3001'").Rows[0]["access_token"]);
+
+            // A token endpoint that answers an empty body: the exchange fails.
+            Helper.SaveValue("url", "https://oauth.open.weidian.com/oauth2/none");
+            Assert.Equal("授权失败", Pdd.authorize.authorize.GetweidianAccess_token(code, "1"));
+        }
+
+        [Fact]
         public void ARefreshUpdatesTheShopsToken()
         {
             Workspace.Fresh();

@@ -85,6 +85,7 @@ namespace Child_page.Tests
             }
             Assert.Equal("1", Workspace.Orders("order_no='MGJ-9999'").Rows[0]["order_state"]);
             Assert.Contains("\"express_no\":\"ZT9000000003\"", PddDaDan.DoHelper.WeiDianHelper.getOrderDetail("WD-0001", "wd-token-3001"));
+            Assert.Equal("2", Workspace.Orders("order_no='WD-0001'").Rows[0]["order_state"]);
         }
 
         [Fact]

@@ -23,6 +23,7 @@ namespace Child_page.Tests
             fahuoHelper helper = new fahuoHelper();
             helper.GetWeiDiankuaidilist("wd-token-3001");
             Assert.True(helper.weidianfahuo("中通快递", "WD-0002", "ZT2", "wd-token-3001"));
+            Assert.False(helper.weidianfahuo("中通快递", "WD-0002", "ZT2", "wd-token-3001"));
             Assert.Contains("\"express_no\":\"ZT2\"", WeiDianHelper.getOrderDetail("WD-0002", "wd-token-3001"));
 
             Assert.True(helper.mgjfahuo("顺丰速运", "MGJ-0002", "SF3", "mgj-token-2001"));

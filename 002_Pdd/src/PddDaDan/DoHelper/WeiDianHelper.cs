@@ -53,13 +53,14 @@ namespace PddDaDan.DoHelper
             // Surrounding double quotes are stripped from the response before it is parsed.
             var res = Pdd.common.HttpHelper.Post(url, dic).TrimStart('"').TrimEnd('"');
             Pdd.Model.WeiDian.WeiDian_returnAccessToken dfc = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
-            if (dfc.status.status_reason == "success")
+            // An empty body parses to null, and the exchange has failed.
+            if (dfc != null && dfc.status.status_reason == "success")
             {
                 try
                 {
                     // Expiry in epoch seconds = now + expire_in, e.g. 1000 + 3600 = 4600.
                     string ExpiresDate = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(dfc.result.expire_in)).ToString();
-                    Dp_Model model = new Dp_Model();
+                    Dg_Model model = new Dg_Model();
                     model.Dp_id = dfc.result.openid;
                     model.Dp_no = dfc.result.shop_name;
                     model.ShouQuan_state = "1";
@@ -72,9 +73,17 @@ namespace PddDaDan.DoHelper
                     model.cookie = cookie_str.TrimEnd(' ').TrimEnd(';');
                     model.refresh_token = dfc.result.refresh_token;
                     model.Dp_name = dfc.result.shop_name;
-                    model.PT_type = "微店";
+                    model.Dp_type = "3";//微店
                     DataTable dt = new DataTable();
                     dt = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + (dfc.result.openid ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    if (dt.Rows.Count == 0)
+                    {
+                        Helper.Ins_Dp(model);
+                    }
+                    else
+                    {
+                        Helper.Update_Dp(model);
+                    }
                     //上传服务器
                     yun_model yunmodel = new yun_model();
                     yunmodel.submit = "1";
@@ -103,7 +112,7 @@ namespace PddDaDan.DoHelper
             }
             else
             {
-                return dfc.status.status_reason;
+                return dfc == null ? "授权失败" : dfc.status.status_reason;
             }
         }
 
@@ -193,7 +202,7 @@ namespace PddDaDan.DoHelper
             {
                 
                     Pdd.Model.WeiDian.WeiDian_returnAccessToken dfc = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
-                    if (dfc.status.status_reason == "success")
+                    if (dfc != null && dfc.status.status_reason == "success")
                     {
                         try
                         {

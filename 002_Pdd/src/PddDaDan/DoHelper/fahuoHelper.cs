@@ -184,6 +184,8 @@ namespace PddDaDan.DoHelper
             // express_type.
             kdDic_Name_Id2.TryGetValue(kuaidigongsi, out id);
             result = api_weidianfahuo(kuaidigongsi,id, order_sn, Tracking_number, access_token);
+            // Weidian answers status_code 0 when the order has shipped.
+            flag = result.Contains("\"status_code\":0");
             return flag;
         }
 
