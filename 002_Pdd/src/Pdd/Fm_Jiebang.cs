@@ -24,7 +24,7 @@ namespace Pdd
 
         private void Th_do()
         {
-            string url = "http://www.vendor.example/app/removelist.php";
+            string url = "https://www.vendor.example/app/removelist.php";
             string postData = "usertoken=" + GlobalParams.usertoken + "&medalid=" + GlobalParams.banben_Array[1] + "&submit=1";
             string html = HttpHelper.HttpPost(url, postData, "gbk");
             try

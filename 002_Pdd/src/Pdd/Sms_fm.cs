@@ -55,7 +55,7 @@ namespace Pdd
                 {
                     this.yzm = yanzhengma;
                     this.sjh = shoujihao;
-                    string url = "http://api.helper.example/app/getcode.php";
+                    string url = "https://api.helper.example/app/getcode.php";
                     string args = "usertoken=" + GlobalParams.usertoken + "&mobile=" + this.sjh + "&code=" + yanzhengma + "&submit=1";
                     string json = HttpHelper.HttpPost(url, args, "utf-8");
                     Post_numModel rs = JsonConvert.DeserializeObject<Post_numModel>(json);
@@ -142,8 +142,10 @@ namespace Pdd
             }
             else if (message == this.yzm)
             {
-                string url = "http://api.helper.example/app/binding.php";
-                string args = "usertoken=" + GlobalParams.usertoken + "&mobile=" + this.sjh + "&qq=" + qq + "&submit=1";
+                // The code goes with the binding, so that the server checks it against the one it
+                // was sent with getcode.
+                string url = "https://api.helper.example/app/binding.php";
+                string args = "usertoken=" + GlobalParams.usertoken + "&mobile=" + this.sjh + "&qq=" + qq + "&code=" + message + "&submit=1";
                 string json = HttpHelper.HttpPost(url, args, "utf-8");
                 Post_numModel rs = JsonConvert.DeserializeObject<Post_numModel>(json);
                 if (rs.state == 1)

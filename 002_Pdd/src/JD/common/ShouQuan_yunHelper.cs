@@ -16,7 +16,7 @@ namespace JD.common
         public static string AddOrUpdate(yun_model model)
         {
             Dictionary<string, object> values = JsonConvert.DeserializeObject<Dictionary<string, object>>(JsonConvert.SerializeObject(model));
-            return HttpHelper.Post("http://api.orderhelper.example/app/shouquan_yun.php", values);
+            return HttpHelper.Post("https://api.orderhelper.example/app/shouquan_yun.php", values);
         }
     }
 }

@@ -79,7 +79,7 @@ namespace Pdd.authorize
             // reports failure below.
             for (var i = 0; i < 5; i++)
             {
-                string url1 = "http://api.orderhelper.example/app/getshouquan.php";
+                string url1 = "https://api.orderhelper.example/app/getshouquan.php";
 
                 string data1 = "usertoken=" + GlobalParams.usertoken + "&medalid=" + GlobalParams.banben_Array[1] + "&grant_type=authorization_code&code=" + code;
 
