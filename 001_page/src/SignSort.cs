@@ -16,10 +16,10 @@ namespace page
         /// <returns></returns>
         public string GetSortSign()
         {
-            // Sort uses the current culture's string comparison, so the joined result can differ
-            // between machines with different locales; an empty list yields "".
+            // Sorted by ordinal comparison, so every machine joins the same string whatever its
+            // locale; an empty list yields "".
             string Sb = "";
-            this.Sort();
+            this.Sort(StringComparer.Ordinal);
             foreach (var item in this)
             {
                 Sb = Sb + item;

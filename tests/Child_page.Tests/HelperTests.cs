@@ -58,6 +58,8 @@ namespace Child_page.Tests
             Assert.Equal("成功", (string)JObject.Parse(new page.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
             Assert.Equal("成功", (string)JObject.Parse(new Pdd.Model.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
             Assert.Equal("蘑菇街测试店", (string)JObject.Parse(new Pdd.Model.MGJ.CallAPI().GetApi_json("", "", "xiaodian.shop.getshop"))["result"]["data"]["name"]);
+            // Keys join in ordinal order, uppercase first, whatever the machine's locale.
+            Assert.Equal("B2a3b1", new page.SignSort { "b1", "B2", "a3" }.GetSortSign());
             Helper.SaveValue("AppSecret", "WRONG_SECRET");
             Assert.Equal("签名错误", (string)JObject.Parse(new page.MGJ.CallAPI().GetApi("", "", "xiaodian.shop.getshop"))["status"]["msg"]);
         }
