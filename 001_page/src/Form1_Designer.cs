@@ -87,7 +87,6 @@ namespace page
             // The browser must be created after Cef.Initialize, or the cache path and user agent
             // above are not applied.
             webBrowser1 = new CefSharp.WinForms.ChromiumWebBrowser(huawei_url);
-            panel1.Controls.Add(webBrowser1);
 
             BrowserSettings browserSettings = new BrowserSettings
             {
@@ -95,7 +94,10 @@ namespace page
                 UniversalAccessFromFileUrls = CefState.Enabled,
                 WebSecurity = CefState.Enabled
             };
+            // The settings apply when the underlying browser is made, once the control is on the
+            // panel, so they are set before it is added.
             webBrowser1.BrowserSettings = browserSettings;
+            panel1.Controls.Add(webBrowser1);
 
             webBrowser1.Dock = DockStyle.Fill;
             webBrowser1.AddressChanged += WebBrowser1_AddressChanged;

@@ -967,7 +967,6 @@ namespace page
             // When dginfo is 2 the browser opens the detail page for taobaoorderno; otherwise it
             // opens the address page, whose load saves logincookie.
             webBrowser1 = new ChromiumWebBrowser(url);
-            panel1.Controls.Add(webBrowser1);
 
             var setting1 = new BrowserSettings();
             // 允许文件跨域请求资源
@@ -975,7 +974,10 @@ namespace page
             // 允许文件跨域请求资源
             setting1.UniversalAccessFromFileUrls = CefState.Enabled;
             setting1.WebSecurity = CefState.Enabled;
+            // The settings apply when the underlying browser is made, once the control is on the
+            // panel, so they are set before it is added.
             webBrowser1.BrowserSettings = setting1;
+            panel1.Controls.Add(webBrowser1);
             webBrowser1.Dock = System.Windows.Forms.DockStyle.Fill;
             webBrowser1.FrameLoadEnd += WebBrowser1_FrameLoadEnd;
             // Reads checkBox1 after Bind has restored it, so the saved autojiance setting decides

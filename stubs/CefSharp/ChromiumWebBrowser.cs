@@ -36,7 +36,24 @@ namespace CefSharp.WinForms
         public event EventHandler<AddressChangedEventArgs> AddressChanged;
         public event EventHandler<FrameLoadEndEventArgs> FrameLoadEnd;
 
-        public BrowserSettings BrowserSettings { get; set; }
+        private BrowserSettings browserSettings;
+
+        /// <summary>
+        /// The engine applies them when it makes the browser, with the control's handle, and
+        /// refuses them after that.
+        /// </summary>
+        public BrowserSettings BrowserSettings
+        {
+            get { return browserSettings; }
+            set
+            {
+                if (IsHandleCreated)
+                {
+                    throw new InvalidOperationException("The browser has already been created: BrowserSettings must be set before.");
+                }
+                browserSettings = value;
+            }
+        }
 
         public IFrame MainFrame
         {
