@@ -228,13 +228,20 @@ namespace page
                     string password = "";
                     string db_name = Directory.GetCurrentDirectory() + "\\dp.sqlite";
                     string sql = "select * from Dp_Info where Dp_no=@Dp_no ";
-                    // A missing dp.sqlite or Dp_Info table throws here; that exception is not
-                    // caught inside this handler.
-                    DataTable dt = SQLiteHelper.QueryData(sql, new List<SQLiteParameter> { new SQLiteParameter("@Dp_no", GlobalParams.DpName) }, db_name);
-                    if (dt!=null&&dt.Rows.Count>0)
+                    // A missing dp.sqlite, Dp_Info table or column throws here; it is swallowed, as
+                    // in the other handlers, so the fill below still runs.
+                    try
                     {
-                        username = dt.Rows[0]["phone"].ToString();
-                        password = dt.Rows[0]["password"].ToString();
+                        DataTable dt = SQLiteHelper.QueryData(sql, new List<SQLiteParameter> { new SQLiteParameter("@Dp_no", GlobalParams.DpName) }, db_name);
+                        if (dt!=null&&dt.Rows.Count>0)
+                        {
+                            username = dt.Rows[0]["phone"].ToString();
+                            password = dt.Rows[0]["password"].ToString();
+                        }
+                    }
+                    catch (Exception ex)
+                    {
+
                     }
                     // Clicks every input whose first attribute value is "text"; inputs with no
                     // attributes make attributes[0] undefined and stop the script.

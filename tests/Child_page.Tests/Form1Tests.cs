@@ -37,5 +37,20 @@ namespace Child_page.Tests
             // Closing the window ends every Child_page.
             Workspace.Until(() => other.HasExited);
         }
+
+        [Fact]
+        public void TheSignInPageWithoutTheShopTableLeavesTheWindowOpen()
+        {
+            string db = Path.Combine(Workspace.Fresh(), "dp.sqlite");
+            page.SQLiteHelper.CUDData("drop table Dp_Info", db);
+            GlobalParams.DpName = "shopA";
+            using (UiThread ui = new UiThread(() => new page.Form1()))
+            {
+                // timer3 stops itself once it has looked the shop up for the sign-in page.
+                Workspace.Until(() => !ui.Invoke(() => ui.Field<System.Windows.Forms.Timer>("timer3").Enabled));
+                System.Threading.Thread.Sleep(500);
+                Assert.False(ui.Closed);
+            }
+        }
     }
 }
