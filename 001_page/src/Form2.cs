@@ -236,8 +236,9 @@ namespace page
                         webBrowser1.Load(url);
                         // FrameLoadEnd sets wuliuflag to true once a frame loads with a
                         // trace_detail URL in the main frame, so the page source below is read
-                        // only after that event.
-                        while (!wuliuflag)
+                        // only after that event. A page that fails or is sent elsewhere never
+                        // sets it: after 30 seconds the order is left for the next pass.
+                        for (int waited = 0; !wuliuflag && waited < 30; waited++)
                         {
                             BaseTools.wait(1);
                         }

@@ -88,6 +88,44 @@ namespace Child_page.Tests
             Assert.Equal("2", Workspace.Orders("order_no='WD-0001'").Rows[0]["order_state"]);
         }
 
+        /// <summary>
+        /// Drops the browser's cookie of that name, as a session that ends.
+        /// </summary>
+        private sealed class Forget : CefSharp.ICookieVisitor
+        {
+            private readonly string name;
+
+            public Forget(string name)
+            {
+                this.name = name;
+            }
+
+            public bool Visit(CefSharp.Cookie cookie, int count, int total, ref bool deleteCookie)
+            {
+                deleteCookie = cookie.Name == name;
+                return true;
+            }
+
+            public void Dispose()
+            {
+            }
+        }
+
+        [Fact]
+        public void APassEndsWhenTheTracePageSendsTheBrowserToSignIn()
+        {
+            PinduoduoShopWithOrder("201213-0001", "TB-9001");
+            using (UiThread ui = OpenForm2(3600))
+            {
+                // The browser's Taobao session ends, so the trace page sends it to the sign-in page.
+                CefSharp.Cef.GetGlobalCookieManager().VisitAllCookies(new Forget("cookie2"));
+                System.Threading.Thread pass = new System.Threading.Thread(() => ui.Call("timer1_Tick", null, EventArgs.Empty)) { IsBackground = true };
+                pass.Start();
+                Assert.True(pass.Join(60000), "the pass did not end");
+            }
+            Assert.Equal("", Workspace.Orders("order_no='201213-0001'").Rows[0]["waybill_no"].ToString());
+        }
+
         [Fact]
         public void SavedSettingsAreRestoredAndTheFormClosesAtExpiry()
         {
