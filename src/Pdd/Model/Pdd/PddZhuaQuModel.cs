@@ -1,4 +1,4 @@
-using Jason;
+using Newtonsoft.Json;
 namespace Pdd.Model.Pdd
 {
     /// <summary>

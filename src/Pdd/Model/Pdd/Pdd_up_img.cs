@@ -1,4 +1,4 @@
-using Jason;
+using Newtonsoft.Json;
 using Pdd.Model.Pdd;
 using System.Security.Cryptography;
 using System.Windows.Forms;
