@@ -182,11 +182,10 @@ namespace Pdd.authorize
                     add_model.ShuaXin_Guoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(ref_expire));
 
 
-                    DataTable dt_sel = new DataTable();
 
                     // One row per shop, keyed by Dp_id: insert when it is missing, otherwise
                     // update. SqlText keeps the id inside the quoted literal.
-                    dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.owner_id) + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.owner_id) + "'", Helper.GetValue("Dp_DbName"));
 
                     if (dt_sel.Rows.Count == 0)
                     {
@@ -285,12 +284,11 @@ namespace Pdd.authorize
                     add_model.phone = zh;
                     add_model.password = mima;
 
-                    DataTable dt_sel = new DataTable();
 
                     // Rows here are matched by phone and updated through Update_Dp_auto. Without a
                     // phone (zh empty, as shouquan calls it), only this shop's own row among them
                     // counts, and it is updated by its Dp_id.
-                    dt_sel = SQLiteHelper.QueryData("select * from Dg_info where phone='" + SqlText(zh) + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt_sel = SQLiteHelper.QueryData("select * from Dg_info where phone='" + SqlText(zh) + "'", Helper.GetValue("Dp_DbName"));
 
                     if (dt_sel.Select(zh == "" ? "Dp_id='" + SqlText(obj.result.openid) + "'" : "").Length == 0)
                     {
@@ -436,9 +434,8 @@ namespace Pdd.authorize
 
 
 
-                    DataTable dt_sel = new DataTable();
 
-                    dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj1.result.data.shopId) + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj1.result.data.shopId) + "'", Helper.GetValue("Dp_DbName"));
 
                     if (dt_sel.Rows.Count == 0)
                     {
@@ -574,9 +571,8 @@ namespace Pdd.authorize
                     add_model.ShuaXin_Guoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(ref_expire));
 
 
-                    DataTable dt_sel = new DataTable();
 
-                    dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.data.shop_id) + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.data.shop_id) + "'", Helper.GetValue("Dp_DbName"));
 
                     if (dt_sel.Rows.Count == 0)
                     {
@@ -733,9 +729,8 @@ namespace Pdd.authorize
                         add_model.ShuaXin_Guoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(ref_expire));
 
 
-                        DataTable dt_sel = new DataTable();
 
-                        dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.owner_id) + "'", Helper.GetValue("Dp_DbName"));
+                        DataTable dt_sel = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + SqlText(obj.owner_id) + "'", Helper.GetValue("Dp_DbName"));
 
                         if (dt_sel.Rows.Count == 0)
                         {

@@ -74,8 +74,7 @@ namespace PddDaDan.DoHelper
                     model.refresh_token = dfc.result.refresh_token;
                     model.Dp_name = dfc.result.shop_name;
                     model.Dp_type = "3";//微店
-                    DataTable dt = new DataTable();
-                    dt = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + (dfc.result.openid ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + (dfc.result.openid ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
                     if (dt.Rows.Count == 0)
                     {
                         Helper.Ins_Dp(model);

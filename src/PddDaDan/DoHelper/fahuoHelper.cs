@@ -138,8 +138,7 @@ namespace PddDaDan.DoHelper
         public void GetWeiDiankuaidilist(string access_token)
         {
             string result = Pdd.common.PddHelper.api_weidiankuaidi(access_token);
-            Dictionary<string, object> dic1 = new Dictionary<string, object>();
-            dic1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(result);
+            Dictionary<string, object> dic1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(result);
             if (dic1.ContainsKey("result"))
             {
                 dic1 = JsonConvert.DeserializeObject<Dictionary<string, object>>(dic1["result"].ToString());

@@ -81,30 +81,30 @@ namespace page.authorize
             cshead2.Add("redirect_uri", "http://www.shop-auth.example/app/pdd/open.php");
 
             string returnstr = HttpHelper.Post_Json(url, cshead2);
-            Pdd_Shouquan abcdefg = JsonConvert.DeserializeObject<Pdd_Shouquan>(returnstr);
+            Pdd_Shouquan tokenReply = JsonConvert.DeserializeObject<Pdd_Shouquan>(returnstr);
             // A reply without an access_token is reported as an authorization failure, and nothing
             // is saved.
-            if (!string.IsNullOrEmpty(abcdefg.access_token))
+            if (!string.IsNullOrEmpty(tokenReply.access_token))
             {
                 try
                 {
                     // The expiry is now plus expires_in seconds. Example: timestamp 1000000 +
                     // 86400 = 1086400. Convert.ToInt32 throws on a non-integer or on a value
                     // outside Int32, and the catch below returns that message.
-                    string expire = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(abcdefg.expires_in)).ToString();//绑定日期+expires_in=access_token到期时间戳
+                    string expire = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(tokenReply.expires_in)).ToString();//绑定日期+expires_in=access_token到期时间戳
                     // The refresh expiry is fixed at now + 2591999 seconds, one second under 30
                     // days.
                     string ref_expire = (Convert.ToInt32(Helper.GetTimeStamp()) + 2591999).ToString();//刷新access_token到期时间戳
 
                     if (Bing_str != "2")
                     {
-                        Helper.SaveValue("access_token", abcdefg.access_token);
+                        Helper.SaveValue("access_token", tokenReply.access_token);
                         Helper.SaveValue("expire", expire);
                         Helper.SaveValue("ref_expire", ref_expire);
-                        Helper.SaveValue("refresh_token", abcdefg.refresh_token);
+                        Helper.SaveValue("refresh_token", tokenReply.refresh_token);
                         Helper.SaveValue("cookie", cookie_str.TrimEnd(';'));
-                        Helper.SaveValue("Dp_ZH", abcdefg.owner_name);
-                        Helper.SaveValue("Dp_id", abcdefg.owner_id);
+                        Helper.SaveValue("Dp_ZH", tokenReply.owner_name);
+                        Helper.SaveValue("Dp_id", tokenReply.owner_id);
                     }
 
                     Dictionary<string, object> GetDpNameParm = new Dictionary<string, object>();
@@ -120,25 +120,24 @@ namespace page.authorize
                     Helper.SaveValue("Dp_Name", DpName);
 
                     Pdd.Model.Dg_Model dg_model = new Pdd.Model.Dg_Model();
-                    dg_model.Dp_id = abcdefg.owner_id;
-                    dg_model.Dp_no = abcdefg.owner_name;
+                    dg_model.Dp_id = tokenReply.owner_id;
+                    dg_model.Dp_no = tokenReply.owner_name;
                     dg_model.Dp_type = "1";
                     dg_model.ShouQuan_state = "1";
                     dg_model.ShouQuanGuoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(expire));
                     dg_model.save_time = DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                    dg_model.access_token = abcdefg.access_token;
+                    dg_model.access_token = tokenReply.access_token;
                     dg_model.expire = expire;
                     dg_model.code = code;
-                    dg_model.refresh_token = abcdefg.refresh_token;
+                    dg_model.refresh_token = tokenReply.refresh_token;
                     dg_model.ref_expire = ref_expire;
                     dg_model.cookie = cookie_str.TrimEnd(';');
                     dg_model.Dp_name = DpName;
                     dg_model.ShuaXin_Guoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(ref_expire));
 
-                    System.Data.DataTable dt = new System.Data.DataTable();
                     // Single quotes are doubled so the owner id cannot close the SQL literal. A
                     // null id is matched as an empty string.
-                    dt = Pdd.common.SQLiteHelper.QueryData("select * from Dg_Info where Dp_id='" + (abcdefg.owner_id ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    System.Data.DataTable dt = Pdd.common.SQLiteHelper.QueryData("select * from Dg_Info where Dp_id='" + (tokenReply.owner_id ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
                     if (dt.Rows.Count == 0)
                     {
                         Helper.Ins_Dp(dg_model);
@@ -174,31 +173,31 @@ namespace page.authorize
             cshead.Add("grant_type", "authorization_code");
             // The enclosing quotes are stripped before the body is deserialized.
             string returnstr = HttpHelper.Post(url, cshead).TrimStart('"').TrimEnd('"');
-            MoGuJie_returnAccessToken abcdefg = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr);
+            MoGuJie_returnAccessToken tokenReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr);
 
             string url2 = "https://openapi.mogujie.com/invoke";
             string timestamp2 = Helper.GetTimeStamp();
-            string psname2 = "YOUR_APP_SECRET";
+            string appSecret = "YOUR_APP_SECRET";
             // The signed string is the secret, then the pairs already in alphabetical key order,
             // then the secret again. The method name is fixed, so the order never changes.
-            string psname12 = psname2 + string.Format(
+            string signText = appSecret + string.Format(
                 "access_token{0}app_key{1}formatjson" +
                 "method{2}sign_methodmd5" +
                 "timestamp{3}" +
                 "version1.0{4}",
-                abcdefg.access_token, Helper.GetValue("AppKey"),
+                tokenReply.access_token, Helper.GetValue("AppKey"),
                 "xiaodian.shop.getshop",
-                timestamp2, psname2);
+                timestamp2, appSecret);
 
             // Encoding.Default is the machine's ANSI code page, so non-ASCII characters hash to
             // different bytes on different systems. The digest is uppercase hex without dashes.
-            byte[] md5bytes2 = Encoding.Default.GetBytes(psname12);
+            byte[] md5bytes2 = Encoding.Default.GetBytes(signText);
             System.Security.Cryptography.MD5 md52 = new System.Security.Cryptography.MD5CryptoServiceProvider();
             byte[] output2 = md52.ComputeHash(md5bytes2);
             string md5str2 = BitConverter.ToString(output2).Replace("-", "").ToUpper();
 
             Dictionary<string, string> paras2 = new Dictionary<string, string>();
-            paras2.Add("access_token", abcdefg.access_token);
+            paras2.Add("access_token", tokenReply.access_token);
             paras2.Add("app_key", Helper.GetValue("AppKey"));
             paras2.Add("method", "xiaodian.shop.getshop");
             paras2.Add("format", "json");
@@ -207,23 +206,23 @@ namespace page.authorize
             paras2.Add("sign_method", "md5");
             paras2.Add("version", "1.0");
             string returnstr2 = HttpHelper.Post(url2, paras2).TrimStart('"').TrimEnd('"');
-            MoGuJie_returnAccessToken abcdefg2 = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr2);
+            MoGuJie_returnAccessToken shopReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr2);
 
             // Values are saved only when both the token exchange and the shop lookup report
             // success. Both messages are compared as exact literal strings.
-            if (abcdefg2.status.msg == "成功" && abcdefg.ErrorMsg == "成功！")
+            if (shopReply.status.msg == "成功" && tokenReply.ErrorMsg == "成功！")
             {
                 try
                 {
                     // The "expire" setting holds now plus refresh_expires_in, an absolute time as in
                     // the other exchanges.
-                    string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(abcdefg.refresh_expires_in)).ToString();
-                    Helper.SaveValue("access_token", abcdefg.access_token);
+                    string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(tokenReply.refresh_expires_in)).ToString();
+                    Helper.SaveValue("access_token", tokenReply.access_token);
                     Helper.SaveValue("expire", refresh_expires_in);
-                    Helper.SaveValue("refresh_token", abcdefg.refresh_token);
+                    Helper.SaveValue("refresh_token", tokenReply.refresh_token);
                     Helper.SaveValue("Dp_name", Helper.GetValue("userlogincode") + "|" + Helper.GetValue("userpassword"));
-                    Helper.SaveValue("Dp_Name", abcdefg2.result.data.name);
-                    Helper.SaveValue("Dp_id", abcdefg2.result.data.shopId);
+                    Helper.SaveValue("Dp_Name", shopReply.result.data.name);
+                    Helper.SaveValue("Dp_id", shopReply.result.data.shopId);
                     cookie_str = Helper.GetValue("Cookie");
                     return "success";
                 }
@@ -238,15 +237,15 @@ namespace page.authorize
                 {
                     // Only the invalid-token message triggers a retry. Any other failure message
                     // is returned directly.
-                    if (abcdefg2.status.msg == "参数校验失败:accessToken不合法")
+                    if (shopReply.status.msg == "参数校验失败:accessToken不合法")
                     {
-                        string abc = "";
+                        string tokenJson = "";
                         // Makes up to 30 attempts and stops at the first non-empty reply. gettoken
                         // returns an empty string on failure.
                         for (int i = 0; i < 30; i++)
                         {
-                            abc = gettoken();
-                            if (abc != "")
+                            tokenJson = gettoken();
+                            if (tokenJson != "")
                             {
                                 break;
                             }
@@ -254,27 +253,27 @@ namespace page.authorize
                         // If every attempt fails, the empty string deserializes to null, and the
                         // next member access throws into the catch below, which shows a message
                         // box.
-                        abcdefg = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(abc);
+                        tokenReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(tokenJson);
 
                         string url3 = "https://openapi.mogujie.com/invoke";
                         string timestamp3 = Helper.GetTimeStamp();
-                        psname2 = "YOUR_APP_SECRET";
-                        psname12 = psname2 + string.Format(
+                        appSecret = "YOUR_APP_SECRET";
+                        signText = appSecret + string.Format(
                             "access_token{0}app_key{1}formatjson" +
                             "method{2}sign_methodmd5" +
                             "timestamp{3}" +
                             "version1.0{4}",
-                            abcdefg.access_token, Helper.GetValue("AppKey"),
+                            tokenReply.access_token, Helper.GetValue("AppKey"),
                             "xiaodian.shop.getshop",
-                            timestamp3, psname2);
+                            timestamp3, appSecret);
 
-                        byte[] md5bytes3 = Encoding.Default.GetBytes(psname12);
+                        byte[] md5bytes3 = Encoding.Default.GetBytes(signText);
                         System.Security.Cryptography.MD5 md53 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                         byte[] output3 = md53.ComputeHash(md5bytes3);
                         string md5str3 = BitConverter.ToString(output3).Replace("-", "").ToUpper();
 
                         Dictionary<string, string> paras3 = new Dictionary<string, string>();
-                        paras3.Add("access_token", abcdefg.access_token);
+                        paras3.Add("access_token", tokenReply.access_token);
                         paras3.Add("app_key", Helper.GetValue("AppKey"));
                         paras3.Add("method", "xiaodian.shop.getshop");
                         paras3.Add("format", "json");
@@ -283,19 +282,19 @@ namespace page.authorize
                         paras3.Add("sign_method", "md5");
                         paras3.Add("version", "1.0");
                         returnstr2 = HttpHelper.Post(url3, paras3).TrimStart('"').TrimEnd('"');
-                        abcdefg2 = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr2);
+                        shopReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr2);
 
-                        if (abcdefg2.status.msg == "成功" && abcdefg.ErrorMsg == "成功！")
+                        if (shopReply.status.msg == "成功" && tokenReply.ErrorMsg == "成功！")
                         {
                             try
                             {
-                                string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(abcdefg.refresh_expires_in)).ToString();
-                                Helper.SaveValue("access_token", abcdefg.access_token);
+                                string refresh_expires_in = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(tokenReply.refresh_expires_in)).ToString();
+                                Helper.SaveValue("access_token", tokenReply.access_token);
                                 Helper.SaveValue("expire", refresh_expires_in);
-                                Helper.SaveValue("refresh_token", abcdefg.refresh_token);
+                                Helper.SaveValue("refresh_token", tokenReply.refresh_token);
                                 Helper.SaveValue("Dp_name", Helper.GetValue("userlogincode") + "|" + Helper.GetValue("userpassword"));
-                                Helper.SaveValue("Dp_Name", abcdefg2.result.data.name);
-                                Helper.SaveValue("Dp_id", abcdefg2.result.data.shopId);
+                                Helper.SaveValue("Dp_Name", shopReply.result.data.name);
+                                Helper.SaveValue("Dp_id", shopReply.result.data.shopId);
                                 cookie_str = Helper.GetValue("Cookie");
                                 return "success";
                             }
@@ -312,7 +311,7 @@ namespace page.authorize
                 }
                 // When nothing succeeded, the shop lookup message is the result returned to the
                 // caller.
-                return abcdefg2.status.msg;
+                return shopReply.status.msg;
             }
 
 
@@ -327,16 +326,16 @@ namespace page.authorize
             string res = "";
 
             string url = "https://oauth.mogujie.com/auth?response_type=code&app_key=YOUR_APP_KEY&redirect_uri=http%3A%2F%2Fwww.shop-auth.example%2Fapp%2Fopen%2Fmogujie%2Fapi.php&state=1";
-            string str = HttpHelper.HttpGet4(url, "", "", cookie_str, "");
+            string codeJson = HttpHelper.HttpGet4(url, "", "", cookie_str, "");
             // A null reply or one without a code makes a later line throw. That exception reaches
             // the caller.
-            model2 m1 = JsonConvert.DeserializeObject<model2>(str);
-            string uurl = "https://oauth.mogujie.com/token?code=" + m1.code + "&grant_type=authorization_code&app_key=YOUR_APP_KEY&app_secret=YOUR_APP_SECRET&redirect_uri=http%3A%2F%2Fwww.shop-auth.example%2Fapp%2Fopen%2Fmogujie%2Fapi.php&state=1";
-            string ss = HttpHelper.HttpGet4(uurl, "", "", cookie_str, "");
-            MoGuJie_returnAccessToken returnstr = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(ss);
-            if (returnstr.ErrorMsg == "成功！")
+            MoGuJie_returnCode codeReply = JsonConvert.DeserializeObject<MoGuJie_returnCode>(codeJson);
+            string tokenUrl = "https://oauth.mogujie.com/token?code=" + codeReply.code + "&grant_type=authorization_code&app_key=YOUR_APP_KEY&app_secret=YOUR_APP_SECRET&redirect_uri=http%3A%2F%2Fwww.shop-auth.example%2Fapp%2Fopen%2Fmogujie%2Fapi.php&state=1";
+            string tokenJson = HttpHelper.HttpGet4(tokenUrl, "", "", cookie_str, "");
+            MoGuJie_returnAccessToken tokenReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(tokenJson);
+            if (tokenReply.ErrorMsg == "成功！")
             {
-                res = ss;
+                res = tokenJson;
             }
             else
             {
@@ -367,18 +366,18 @@ namespace page.authorize
             }
             else
             {
-                MoGuJie_returnAccessToken refreshDate = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr);
+                MoGuJie_returnAccessToken refreshReply = JsonConvert.DeserializeObject<MoGuJie_returnAccessToken>(returnstr);
 
                 // Settings change only on the success message. Any other reply leaves the stored
                 // token unchanged and reports nothing.
-                if (refreshDate.ErrorMsg == "成功！")
+                if (refreshReply.ErrorMsg == "成功！")
                 {
                     try
                     {
-                        Helper.SaveValue("access_token", refreshDate.access_token);
-                        Helper.SaveValue("expire", refreshDate.refresh_expires_in);
-                        Helper.SaveValue("refresh_token", refreshDate.refresh_token);
-                        string ref_expire = refreshDate.refresh_expires_in;
+                        Helper.SaveValue("access_token", refreshReply.access_token);
+                        Helper.SaveValue("expire", refreshReply.refresh_expires_in);
+                        Helper.SaveValue("refresh_token", refreshReply.refresh_token);
+                        string ref_expire = refreshReply.refresh_expires_in;
                     }
                     catch (Exception x)
                     {
@@ -489,7 +488,7 @@ namespace page.authorize
         /// <summary>
         /// Reply to the authorization code request. Only code is read.
         /// </summary>
-        public class model2
+        public class MoGuJie_returnCode
         {
             public string code { get; set; }
             public string code_expires_in { get; set; }
