@@ -30,7 +30,7 @@ namespace page
         public string uname = "";
         private string ltcook = "";
         public int dginfo = 0;
-        string str0 = "";
+        string userSimpleReply = "";
         /// <summary>
         /// Name-to-id and id-to-name courier maps. Suffix 1 is filled from the shop-type-1 list and
         /// suffix 2 from the shop-type-3 list.
@@ -59,8 +59,8 @@ namespace page
                     // passes through whole.
                     string[] stall = { "," };//逗号
                     String[] valtemp = tbname.Split(stall, System.StringSplitOptions.None);
-                    string tbname11 = valtemp[0];
-                    Getwl(tbname11);
+                    string nick = valtemp[0];
+                    Getwl(nick);
                 }
             }
             catch (Exception)
@@ -96,17 +96,17 @@ namespace page
                     // and only the query string carries the encoded form.
                     userdata = System.Web.HttpUtility.UrlEncode(userdata, Encoding.UTF8);
                     string urladdress = "https://acs.m.taobao.com/h5/mtop.user.getusersimple/1.0/?jsv=2.3.26&appKey=YOUR_APP_KEY&t=" + t + "&sign=" + sign + "&api=mtop.user.getUserSimple&v=1.0&ecode=1&sessionOption=AutoLoginOnly&jsonpIncPrefix=liblogin&type=jsonp&dataType=jsonp&callback=mtopjsonpliblogin4&data=" + userdata;
-                    str0 = taobaoTools.OpenUrl2(urladdress, "get", "", Cookie, null, Encoding.GetEncoding("utf-8"));
+                    userSimpleReply = taobaoTools.OpenUrl2(urladdress, "get", "", Cookie, null, Encoding.GetEncoding("utf-8"));
                     // Only a response containing this success text is parsed; anything else leaves
                     // the returned name empty.
-                    if (str0.Contains("调用成功"))
+                    if (userSimpleReply.Contains("调用成功"))
                     {
                         string strleft_nick = "nick\":\"";
                         string strright_nick = "\"}";
-                        usernick = BaseTools.str_FindStr(str0, strleft_nick, strright_nick, 1, false, false, false, "", "", "", "")[0];
+                        usernick = BaseTools.str_FindStr(userSimpleReply, strleft_nick, strright_nick, 1, false, false, false, "", "", "", "")[0];
                         strleft_nick = "userNumId\":\"";
                         strright_nick = "\"";
-                        mallid = BaseTools.str_FindStr(str0, strleft_nick, strright_nick, 1, false, false, false, "", "", "", "")[0];
+                        mallid = BaseTools.str_FindStr(userSimpleReply, strleft_nick, strright_nick, 1, false, false, false, "", "", "", "")[0];
                         mallname = usernick;
                         break;
                     }
@@ -125,7 +125,7 @@ namespace page
             Form2.CookieVisitor visitor = new Form2.CookieVisitor();
             visitor.SendCookie += new Action<Cookie>(visitor_SendCookie);
             ICookieManager globalCookieManager = Cef.GetGlobalCookieManager();
-            globalCookieManager.VisitAllCookies((ICookieVisitor)visitor);
+            globalCookieManager.VisitAllCookies(visitor);
             // The visitor callbacks fill MyCookies as they arrive; the pause gives them time to
             // run before _m_h5_tk is read.
             BaseTools.wait(2);
@@ -143,12 +143,11 @@ namespace page
                 return "";
             }
             string appKey = "YOUR_APP_KEY";
-            string s1 = "";
             // The field order is token&t&appKey&data. The t and data sent in the query must be
             // exactly the values signed here, which is why the caller builds t once and passes the
             // same string to both.
-            s1 = _m_h5_tk + "&" + t + "&" + appKey + "&" + theData;
-            string sign = SignSort.SysMd5(s1).ToLower();
+            string signText = _m_h5_tk + "&" + t + "&" + appKey + "&" + theData;
+            string sign = SignSort.SysMd5(signText).ToLower();
             return sign;
         }
         private void visitor_SendCookie(Cookie obj)
@@ -176,9 +175,7 @@ namespace page
             // For a dtStart of Unspecified kind, the date is treated as UTC and moved to local
             // time. On a UTC+8 clock, timestamp 0 gives 1970-01-01 08:00 and 3600 gives 09:00.
             DateTime dtStart = TimeZone.CurrentTimeZone.ToLocalTime(new DateTime(1970, 1, 1));
-            // 10,000,000 ticks make one second; the cast to long stops the product from
-            // overflowing int.
-            long lTime = ((long)timeStamp * 10000000);
+            long lTime = timeStamp * TimeSpan.TicksPerSecond;
             TimeSpan toNow = new TimeSpan(lTime);
             DateTime targetDt = dtStart.Add(toNow);
             return targetDt;
@@ -340,8 +337,8 @@ namespace page
                                                         string expCode1 = GetMGJkuaidi(kuaidi);
                                                         if (!string.IsNullOrEmpty(expCode1))
                                                         {
-                                                            bool weidianfhflag = mgjfahuo(expCode1, order_sn, Tracking_number1, mgj_accesstoken);
-                                                            if (!weidianfhflag)
+                                                            bool mgjfhflag = mgjfahuo(expCode1, order_sn, Tracking_number1, mgj_accesstoken);
+                                                            if (!mgjfhflag)
                                                             {
                                                                 nosucc++;
                                                             }
@@ -812,12 +809,12 @@ namespace page
             {
                 if (!string.IsNullOrWhiteSpace(this.textBox1.Text))
                 {
-                    int sss = Convert.ToInt32(this.textBox1.Text);
+                    int minutes = Convert.ToInt32(this.textBox1.Text);
                     // Values under 30 are saved as 30 while the box keeps showing what was typed.
                     // Non-numeric input shows a message and saves nothing.
-                    if (sss >= 30)
+                    if (minutes >= 30)
                     {
-                        Helper.SaveValue("Setting", sss.ToString());
+                        Helper.SaveValue("Setting", minutes.ToString());
                     }
                     else
                     {
@@ -837,12 +834,12 @@ namespace page
             {
                 if (!string.IsNullOrWhiteSpace(this.textBox2.Text))
                 {
-                    int sss = Convert.ToInt32(this.textBox2.Text);
+                    int hours = Convert.ToInt32(this.textBox2.Text);
                     // Values under 1 are saved as "3", not 1. Non-numeric input shows a message
                     // and saves nothing.
-                    if (sss >= 1)
+                    if (hours >= 1)
                     {
-                        Helper.SaveValue("CaigouTime", sss.ToString());
+                        Helper.SaveValue("CaigouTime", hours.ToString());
                     }
                     else
                     {
@@ -1010,7 +1007,6 @@ namespace page
                 new System.Action<Cookie>(visitor_SendCookie);
             ICookieManager globalCookieManager = Cef.GetGlobalCookieManager();
             globalCookieManager.VisitAllCookies(visitor);
-            Dictionary<string, string> cookieDic1 = MyCookies;
             string _m_h5_tk = null;
             MyCookies.TryGetValue("_m_h5_tk", out _m_h5_tk);
             var url = e.Browser.MainFrame.Url;
