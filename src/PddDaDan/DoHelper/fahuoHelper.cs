@@ -170,8 +170,7 @@ namespace PddDaDan.DoHelper
             string result = "";
             string url = "https://api.vdian.com/api";
             string param = "param={\"order_id\":\"" + order_sn + "\",\"express_type\":\"" + Logistics_id + "\",\"express_custom\":\"" + kuaidigongsi + "\",\"express_no\":\"" + Tracking_number + "\"}&public={\"method\":\"vdian.order.deliver\",\"access_token\":\"" + access_token + "\",\"version\":\"1.0\",\"format\":\"json\"}";
-            string result2 = Pdd.common.HttpHelper.HttpPost(url, param, "utf-8");
-            result = result2;
+            result = Pdd.common.HttpHelper.HttpPost(url, param, "utf-8");
             return result;
         }
         public bool weidianfahuo(string kuaidigongsi,string order_sn, string Tracking_number, string access_token)
@@ -378,8 +377,8 @@ namespace PddDaDan.DoHelper
             string Logistics_id = GetMGJkuaidi(kuaidiname);
             bool flag = false;
             string result = "";
-            string cat_name = "openAPIOrderConsignReqDTO";
-            string functions = "xiaodian.logistics.online.send";
+            string paramName = "openAPIOrderConsignReqDTO";
+            string method = "xiaodian.logistics.online.send";
             Dictionary<string, string> dic = new Dictionary<string, string>();
             if (!string.IsNullOrEmpty(Logistics_id))
             {
@@ -394,16 +393,16 @@ namespace PddDaDan.DoHelper
                 // Builds a flat JSON object by hand, e.g.
                 // {"shipType":"0","shopOrderId":"123",...}. The last comma is trimmed before
                 // closing the brace.
-                string cat_id = "{";
+                string paramValue = "{";
                 foreach (var item in dic)
                 {
-                    cat_id += "\"" + item.Key + "\":" + "\"" + item.Value + "\",";
+                    paramValue += "\"" + item.Key + "\":" + "\"" + item.Value + "\",";
                 }
-                cat_id = cat_id.TrimEnd(',') + "}";
+                paramValue = paramValue.TrimEnd(',') + "}";
                 // URL-encoded here and decoded again in api_mgj for signing. The signature covers
                 // the plain JSON, while the body carries the encoded text.
-                cat_id = HttpUtility.UrlEncode(cat_id);
-                result = api_mgj(cat_name, cat_id, functions, access_token);
+                paramValue = HttpUtility.UrlEncode(paramValue);
+                result = api_mgj(paramName, paramValue, method, access_token);
                 // Success is detected only by the text 操作成功 appearing in the response; any other
                 // reply gives false.
                 if (result.Contains("操作成功"))
@@ -415,10 +414,10 @@ namespace PddDaDan.DoHelper
         }
 
         /// <summary>
-        /// Generic Mogujie call. The business parameter is added only when both cat_name and cat_id
-        /// are non-empty, and it must be added to both the signed set and the posted set.
+        /// Generic Mogujie call. The business parameter is added only when both paramName and
+        /// paramValue are non-empty, and it must be added to both the signed set and the posted set.
         /// </summary>
-        public static string api_mgj(string cat_name,string cat_id,string functions, string access_token)
+        public static string api_mgj(string paramName,string paramValue,string method, string access_token)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string Timestamp = Pdd.common.Helper.GetTimeStamp();
@@ -426,29 +425,29 @@ namespace PddDaDan.DoHelper
             dic.Add("access_token", access_token);
             dic.Add("app_key", "YOUR_MOGUJIE_APP_KEY");//应用Appkey
             dic.Add("format", "json");//返回结果格式
-            dic.Add("method", functions);
-            if (cat_name != "" && cat_id != "")
+            dic.Add("method", method);
+            if (paramName != "" && paramValue != "")
             {
                 // The signature is computed over the decoded value.
-                dic.Add(cat_name, System.Web.HttpUtility.UrlDecode(cat_id));
+                dic.Add(paramName, System.Web.HttpUtility.UrlDecode(paramValue));
             }
             // The same timestamp goes into the signed set and the posted body; using two different
             // values would change the signature.
             dic.Add("timestamp", Timestamp);
-            string sign = signRequest(dic, "YOUR_MOGUJIE_APP_SECRET", functions);
+            string signText = signRequest(dic, "YOUR_MOGUJIE_APP_SECRET", method);
             // The sent sign is the MD5 of the concatenated string from signRequest.
-            string sign2 = page.SignSort.SysMd5(sign);
+            string sign = page.SignSort.SysMd5(signText);
             Dictionary<string, object> dic2 = new Dictionary<string, Object>();
             dic2.Add("access_token", access_token);
             dic2.Add("app_key", "YOUR_MOGUJIE_APP_KEY");
-            dic2.Add("method", functions);
+            dic2.Add("method", method);
             dic2.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dic2.Add(cat_name, cat_id);
+                dic2.Add(paramName, paramValue);
             }
             dic2.Add("timestamp", Timestamp);
-            dic2.Add("sign", sign2);
+            dic2.Add("sign", sign);
             string result = Pdd.common.HttpHelper.Post(url, dic2);
             return result;
         }

@@ -19,7 +19,7 @@ namespace page.MGJ
         /// parameter is added only when both its name and value are non-empty. Returns the raw
         /// response body.
         /// </summary>
-        public string GetApi(string cat_name, string cat_id, string functions)
+        public string GetApi(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -30,43 +30,43 @@ namespace page.MGJ
             sign_s.Add("access_token" + Helper.GetValue("access_token").ToLower());
             sign_s.Add("app_key" + Helper.GetValue("AppKey"));
             sign_s.Add("formatjson");
-            sign_s.Add("method" + functions);
-            if (cat_name != "" && cat_id != "")
+            sign_s.Add("method" + method);
+            if (paramName != "" && paramValue != "")
             {
                 // The value is URL-decoded for signing but posted as given. The posted form is
                 // encoded again on sending, so the server checks the digest against the decoded
                 // value.
-                sign_s.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sign_s.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sign_s.Add("sign_methodmd5");
             sign_s.Add("timestamp" + timestamp);
             sign_s.Add("version1.0");
-            string psname = sign_s.GetSortSign();
+            string signText = sign_s.GetSortSign();
             // The app secret wraps the sorted string at both ends before hashing, as secret +
             // pairs + secret.
-            psname = Helper.GetValue("AppSecret") + psname + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(psname);
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                paras.Add(cat_name, cat_id);
+                paras.Add(paramName, paramValue);
             }
             paras.Add("sign", sign);
             paras.Add("timestamp", timestamp);
             paras.Add("sign_method", "md5");
             paras.Add("version", "1.0");
-            string provider = HttpHelper.Post(url, paras);
-            return provider;
+            string result = HttpHelper.Post(url, paras);
+            return result;
         }
         /// <summary>
         /// Signs through signRequest without sign_method and version, and also leaves both out of
         /// the post. The posted set must stay equal to the signed set.
         /// </summary>
-        public string api_mgj(string cat_name, string cat_id, string functions)
+        public string api_mgj(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -74,29 +74,29 @@ namespace page.MGJ
             dic1.Add("access_token", Helper.GetValue("access_token").ToLower());
             dic1.Add("app_key", Helper.GetValue("AppKey"));
             dic1.Add("format", "json");
-            dic1.Add("method", functions);
-            if (cat_name != "" && cat_id != "")
+            dic1.Add("method", method);
+            if (paramName != "" && paramValue != "")
             {
-                dic1.Add(cat_name, HttpUtility.UrlDecode((cat_id)));
+                dic1.Add(paramName, HttpUtility.UrlDecode((paramValue)));
             }
             dic1.Add("timestamp", timestamp);
             // The result already holds the secret at both ends, so only the hash remains to
             // compute.
-            string psname = signRequest(dic1, Helper.GetValue("AppSecret"), functions);
-            string sign = SignSort.SysMd5(psname);
+            string signText = signRequest(dic1, Helper.GetValue("AppSecret"), method);
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                paras.Add(cat_name, cat_id);
+                paras.Add(paramName, paramValue);
             }
             paras.Add("timestamp", timestamp);
             paras.Add("sign", sign);
-            string provider = HttpHelper.Post(url, paras);
-            return provider;
+            string result = HttpHelper.Post(url, paras);
+            return result;
         }
 
         /// <summary>
@@ -124,7 +124,7 @@ namespace page.MGJ
         /// Signs and posts the same field set as api_mgj, with the extra parameter decoded for
         /// signing only.
         /// </summary>
-        public string api_mgjfahuo(string cat_name, string cat_id, string functions)
+        public string api_mgjfahuo(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -132,34 +132,34 @@ namespace page.MGJ
             signParas.Add("access_token", Helper.GetValue("access_token").ToLower());
             signParas.Add("app_key", Helper.GetValue("AppKey"));
             signParas.Add("format", "json");
-            signParas.Add("method", functions);
-            if (cat_name != "" && cat_id != "")
+            signParas.Add("method", method);
+            if (paramName != "" && paramValue != "")
             {
-                signParas.Add(cat_name, HttpUtility.UrlDecode(cat_id));
+                signParas.Add(paramName, HttpUtility.UrlDecode(paramValue));
             }
             signParas.Add("timestamp", timestamp);
-            string psname1 = signRequest(signParas, Helper.GetValue("AppSecret"), functions);
-            string sign = SignSort.SysMd5(psname1);
+            string signText = signRequest(signParas, Helper.GetValue("AppSecret"), method);
+            string sign = SignSort.SysMd5(signText);
 
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                paras.Add(cat_name, cat_id);
+                paras.Add(paramName, paramValue);
             }
             paras.Add("timestamp", timestamp);
             paras.Add("sign", sign);
 
-            string provider = HttpHelper.Post(url, paras);
-            return provider;
+            string result = HttpHelper.Post(url, paras);
+            return result;
         }
         /// <summary>
         /// For methods that take no business parameters. It signs the seven fixed fields only.
         /// </summary>
-        public string GetNoParmApi(string funstr)
+        public string GetNoParmApi(string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -167,29 +167,29 @@ namespace page.MGJ
             sign_s.Add("access_token" + Helper.GetValue("access_token").ToLower());
             sign_s.Add("app_key" + Helper.GetValue("AppKey"));
             sign_s.Add("formatjson");
-            sign_s.Add("method" + funstr);
+            sign_s.Add("method" + method);
             sign_s.Add("sign_methodmd5");
             sign_s.Add("timestamp" + timestamp);
             sign_s.Add("version1.0");
-            string psname = sign_s.GetSortSign();
-            psname = Helper.GetValue("AppSecret") + psname + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(psname);
+            string signText = sign_s.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", funstr);
+            paras.Add("method", method);
             paras.Add("format", "json");
             paras.Add("sign", sign);
             paras.Add("timestamp", timestamp);
             paras.Add("sign_method", "md5");
             paras.Add("version", "1.0");
-            string provider = HttpHelper.Post(url, paras);
-            return provider;
+            string result = HttpHelper.Post(url, paras);
+            return result;
         }
         /// <summary>
         /// Same signing as GetApi. The parameters go through Post_Json instead of a form post.
         /// </summary>
-        public string GetApi_json(string cat_name, string cat_id, string functions)
+        public string GetApi_json(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -197,35 +197,35 @@ namespace page.MGJ
             sign_s.Add("access_token" + Helper.GetValue("access_token").ToLower());
             sign_s.Add("app_key" + Helper.GetValue("AppKey"));
             sign_s.Add("formatjson");
-            sign_s.Add("method" + functions);
-            if (cat_name != "" && cat_id != "")
+            sign_s.Add("method" + method);
+            if (paramName != "" && paramValue != "")
             {
-                sign_s.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sign_s.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sign_s.Add("sign_methodmd5");
             sign_s.Add("timestamp" + timestamp);
             sign_s.Add("version1.0");
-            string psname = sign_s.GetSortSign();
-            psname = Helper.GetValue("AppSecret") + psname + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(psname);
+            string signText = sign_s.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                paras.Add(cat_name, cat_id);
+                paras.Add(paramName, paramValue);
             }
             paras.Add("sign", sign);
             paras.Add("timestamp", timestamp);
             paras.Add("sign_method", "md5");
             paras.Add("version", "1.0");
-            string provider = HttpHelper.Post_Json(url, paras);
-            return provider;
+            string result = HttpHelper.Post_Json(url, paras);
+            return result;
         }
 
-        public string GetApiBase(string cat_name, string cat_id, string functions)
+        public string GetApiBase(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -233,25 +233,25 @@ namespace page.MGJ
             sign_s.Add("access_token" + Helper.GetValue("access_token").ToLower());
             sign_s.Add("app_key" + Helper.GetValue("AppKey"));
             sign_s.Add("formatjson");
-            sign_s.Add("method" + functions);
-            if (cat_name != "" && cat_id != "")
+            sign_s.Add("method" + method);
+            if (paramName != "" && paramValue != "")
             {
-                sign_s.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sign_s.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sign_s.Add("sign_methodmd5");
             sign_s.Add("timestamp" + timestamp);
             sign_s.Add("version1.0");
-            string psname = sign_s.GetSortSign();
-            psname = Helper.GetValue("AppSecret") + psname + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(psname);
+            string signText = sign_s.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                paras.Add(cat_name, cat_id);
+                paras.Add(paramName, paramValue);
             }
             paras.Add("sign", sign);
             paras.Add("timestamp", timestamp);
@@ -259,8 +259,8 @@ namespace page.MGJ
             paras.Add("version", "1.0");
             // Strips the enclosing double quotes from the body so callers can parse the JSON
             // inside it directly.
-            string provider = HttpHelper.Post(url, paras).TrimStart('"').TrimEnd('"');
-            return provider;
+            string result = HttpHelper.Post(url, paras).TrimStart('"').TrimEnd('"');
+            return result;
         }
 
 
@@ -268,7 +268,7 @@ namespace page.MGJ
         /// Every list entry is both signed and posted. A repeated name, or a name equal to a fixed
         /// key such as "method", makes Dictionary.Add throw ArgumentException.
         /// </summary>
-        public string GetApis(List<BaseModel> list, string functions)
+        public string GetApis(List<BaseModel> list, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";
             string timestamp = Helper.GetTimeStamp();
@@ -276,7 +276,7 @@ namespace page.MGJ
             sign_s.Add("access_token" + Helper.GetValue("access_token").ToLower());
             sign_s.Add("app_key" + Helper.GetValue("AppKey"));
             sign_s.Add("formatjson");
-            sign_s.Add("method" + functions);
+            sign_s.Add("method" + method);
             for (int i = 0; i < list.Count; i++)
             {
                 // List values are signed as given, not URL-decoded as in the single-parameter
@@ -287,13 +287,13 @@ namespace page.MGJ
             sign_s.Add("sign_methodmd5");
             sign_s.Add("timestamp" + timestamp);
             sign_s.Add("version1.0");
-            string psname = sign_s.GetSortSign();
-            psname = Helper.GetValue("AppSecret") + psname + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(psname);
+            string signText = sign_s.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);
             Dictionary<string, object> paras = new Dictionary<string, object>();
             paras.Add("access_token", Helper.GetValue("access_token").ToLower());
             paras.Add("app_key", Helper.GetValue("AppKey"));
-            paras.Add("method", functions);
+            paras.Add("method", method);
             paras.Add("format", "json");
             for (int i = 0; i < list.Count; i++)
             {
@@ -303,8 +303,8 @@ namespace page.MGJ
             paras.Add("timestamp", timestamp);
             paras.Add("sign_method", "md5");
             paras.Add("version", "1.0");
-            string provider = HttpHelper.Post(url, paras).TrimStart('"').TrimEnd('"');
-            return provider;
+            string result = HttpHelper.Post(url, paras).TrimStart('"').TrimEnd('"');
+            return result;
         }
 
 

@@ -16,7 +16,7 @@ namespace Pdd.Model.MGJ
         /// are part of the signed set here, so they must also be posted below or the server's
         /// recomputed sign will differ.
         /// </summary>
-        public string GetApi(string cat_name, string cat_id, string functions)
+        public string GetApi(string paramName, string paramValue, string method)
         {
 
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
@@ -25,33 +25,33 @@ namespace Pdd.Model.MGJ
             sortObj.Add("access_token" + Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             sortObj.Add("app_key" + Helper.GetValue("AppKey"));//分配的app_key
             sortObj.Add("formatjson");//固定为json
-            sortObj.Add("method" + functions);//接口方法名
+            sortObj.Add("method" + method);//接口方法名
             // The extra parameter is included only when both name and value are non-empty; the
             // same test guards the posted copy so the signed and sent sets stay identical.
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
                 // The value is URL-decoded before signing but posted as given, so callers may pass
                 // an encoded value and the sign still covers the decoded text.
-                sortObj.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sortObj.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sortObj.Add("sign_methodmd5");//签名方式
             sortObj.Add("timestamp" + timestamp);//当前时间戳
             sortObj.Add("version1.0");//API协议版本，可选值:1.0
-            string Sstring = sortObj.GetSortSign();
+            string signText = sortObj.GetSortSign();
             // Secret goes on both ends, e.g. secret "S" and sorted "a1b2" give "Sa1b2S" as the MD5
             // input.
-            Sstring = Helper.GetValue("AppSecret") + Sstring + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             // Every value posted here must match the signed value exactly, including the
             // lower-casing of the token.
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dict.Add(cat_name, cat_id);
+                dict.Add(paramName, paramValue);
             }
             dict.Add("sign", sign);
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -65,37 +65,37 @@ namespace Pdd.Model.MGJ
         /// Unlike GetApi, this signs through signRequest with ordinal key sorting and leaves
         /// sign_method and version out of both the signed and the posted set.
         /// </summary>
-        public string api_mgj(string cat_name, string cat_id, string functions)
+        public string api_mgj(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
             string timestamp = Helper.GetTimeStamp();
 
 
-            // Dictionary.Add throws if cat_name equals one of the fixed keys such as "method" or
+            // Dictionary.Add throws if paramName equals one of the fixed keys such as "method" or
             // "timestamp".
-            Dictionary<string, string> sortObj = new Dictionary<string, string>();
-            sortObj.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
-            sortObj.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            sortObj.Add("format", "json");//固定为json
-            sortObj.Add("method",  functions);//接口方法名
-            if (cat_name != "" && cat_id != "")
+            Dictionary<string, string> signParas = new Dictionary<string, string>();
+            signParas.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
+            signParas.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
+            signParas.Add("format", "json");//固定为json
+            signParas.Add("method",  method);//接口方法名
+            if (paramName != "" && paramValue != "")
             {
-                sortObj.Add(cat_name, HttpUtility.UrlDecode(cat_id));
+                signParas.Add(paramName, HttpUtility.UrlDecode(paramValue));
             }
-            sortObj.Add("timestamp", timestamp);//当前时间戳
+            signParas.Add("timestamp", timestamp);//当前时间戳
             // The third argument is passed through but signRequest does not use it.
-            string Sstring = signRequest(sortObj, Helper.GetValue("AppSecret"), functions);
+            string signText = signRequest(signParas, Helper.GetValue("AppSecret"), method);
 
 
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dict.Add(cat_name, cat_id);
+                dict.Add(paramName, paramValue);
             }
 
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -135,34 +135,34 @@ namespace Pdd.Model.MGJ
         /// <summary>
         /// Builds the same request as api_mgj, field for field.
         /// </summary>
-        public string api_mgjfahuo(string cat_name, string cat_id, string functions)
+        public string api_mgjfahuo(string paramName, string paramValue, string method)
         {
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
             string timestamp = Helper.GetTimeStamp();
 
 
-            Dictionary<string, string> sortObj = new Dictionary<string, string>();
-            sortObj.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
-            sortObj.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            sortObj.Add("format", "json");//固定为json
-            sortObj.Add("method", functions);//接口方法名
-            if (cat_name != "" && cat_id != "")
+            Dictionary<string, string> signParas = new Dictionary<string, string>();
+            signParas.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
+            signParas.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
+            signParas.Add("format", "json");//固定为json
+            signParas.Add("method", method);//接口方法名
+            if (paramName != "" && paramValue != "")
             {
-                sortObj.Add(cat_name, HttpUtility.UrlDecode(cat_id));
+                signParas.Add(paramName, HttpUtility.UrlDecode(paramValue));
             }
-            sortObj.Add("timestamp", timestamp);//当前时间戳
-            string Sstring = signRequest(sortObj, Helper.GetValue("AppSecret"), functions);
+            signParas.Add("timestamp", timestamp);//当前时间戳
+            string signText = signRequest(signParas, Helper.GetValue("AppSecret"), method);
 
 
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dict.Add(cat_name, cat_id);
+                dict.Add(paramName, paramValue);
             }
 
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -175,7 +175,7 @@ namespace Pdd.Model.MGJ
         /// <summary>
         /// For methods without an extra parameter; the signed set is the fixed fields only.
         /// </summary>
-        public string GetNoParmApi(string funstr)
+        public string GetNoParmApi(string method)
         {
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
             string timestamp = Helper.GetTimeStamp();
@@ -183,17 +183,17 @@ namespace Pdd.Model.MGJ
             sortObj.Add("access_token" + Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             sortObj.Add("app_key" + Helper.GetValue("AppKey"));//分配的app_key
             sortObj.Add("formatjson");//固定为json
-            sortObj.Add("method" + funstr);//接口方法名
+            sortObj.Add("method" + method);//接口方法名
             sortObj.Add("sign_methodmd5");//签名方式
             sortObj.Add("timestamp" + timestamp);//当前时间戳
             sortObj.Add("version1.0");//API协议版本，可选值:1.0
-            string Sstring = sortObj.GetSortSign();
-            Sstring = Helper.GetValue("AppSecret") + Sstring + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string signText = sortObj.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", funstr);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
             dict.Add("sign", sign);
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -208,7 +208,7 @@ namespace Pdd.Model.MGJ
         /// <summary>
         /// Identical signing to GetApi; only the transport differs, via Post_Json.
         /// </summary>
-        public string GetApi_json(string cat_name, string cat_id, string functions)
+        public string GetApi_json(string paramName, string paramValue, string method)
         {
 
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
@@ -217,25 +217,25 @@ namespace Pdd.Model.MGJ
             sortObj.Add("access_token" + Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             sortObj.Add("app_key" + Helper.GetValue("AppKey"));//分配的app_key
             sortObj.Add("formatjson");//固定为json
-            sortObj.Add("method" + functions);//接口方法名
-            if (cat_name != "" && cat_id != "")
+            sortObj.Add("method" + method);//接口方法名
+            if (paramName != "" && paramValue != "")
             {
-                sortObj.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sortObj.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sortObj.Add("sign_methodmd5");//签名方式
             sortObj.Add("timestamp" + timestamp);//当前时间戳
             sortObj.Add("version1.0");//API协议版本，可选值:1.0
-            string Sstring = sortObj.GetSortSign();
-            Sstring = Helper.GetValue("AppSecret") + Sstring + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string signText = sortObj.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dict.Add(cat_name, cat_id);
+                dict.Add(paramName, paramValue);
             }
             dict.Add("sign", sign);
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -245,7 +245,7 @@ namespace Pdd.Model.MGJ
             return returnVal;
 
         }
-        public string GetApiBase(string cat_name, string cat_id, string functions)
+        public string GetApiBase(string paramName, string paramValue, string method)
         {
 
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
@@ -254,25 +254,25 @@ namespace Pdd.Model.MGJ
             sortObj.Add("access_token" + Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             sortObj.Add("app_key" + Helper.GetValue("AppKey"));//分配的app_key
             sortObj.Add("formatjson");//固定为json
-            sortObj.Add("method" + functions);//接口方法名
-            if (cat_name != "" && cat_id != "")
+            sortObj.Add("method" + method);//接口方法名
+            if (paramName != "" && paramValue != "")
             {
-                sortObj.Add(cat_name + HttpUtility.UrlDecode(cat_id));
+                sortObj.Add(paramName + HttpUtility.UrlDecode(paramValue));
             }
             sortObj.Add("sign_methodmd5");//签名方式
             sortObj.Add("timestamp" + timestamp);//当前时间戳
             sortObj.Add("version1.0");//API协议版本，可选值:1.0
-            string Sstring = sortObj.GetSortSign();
-            Sstring = Helper.GetValue("AppSecret") + Sstring + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string signText = sortObj.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
-            if (cat_name != "" && cat_id != "")
+            if (paramName != "" && paramValue != "")
             {
-                dict.Add(cat_name, cat_id);
+                dict.Add(paramName, paramValue);
             }
             dict.Add("sign", sign);
             dict.Add("timestamp", timestamp);//当前时间戳
@@ -288,7 +288,7 @@ namespace Pdd.Model.MGJ
         /// Each list entry becomes one signed and posted parameter; a duplicate name, or one equal
         /// to a fixed key, makes dict.Add throw.
         /// </summary>
-        public string GetApis(List<BaseModel> list, string functions)
+        public string GetApis(List<BaseModel> list, string method)
         {
 
             string url = "https://openapi.mogujie.com/invoke";//请求的API地址
@@ -297,7 +297,7 @@ namespace Pdd.Model.MGJ
             sortObj.Add("access_token" + Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             sortObj.Add("app_key" + Helper.GetValue("AppKey"));//分配的app_key
             sortObj.Add("formatjson");//固定为json
-            sortObj.Add("method" + functions);//接口方法名
+            sortObj.Add("method" + method);//接口方法名
             for (int i = 0; i < list.Count; i++)
             {
                 // name and value are joined with no separator, matching the other SignSort
@@ -307,13 +307,13 @@ namespace Pdd.Model.MGJ
             sortObj.Add("sign_methodmd5");//签名方式
             sortObj.Add("timestamp" + timestamp);//当前时间戳
             sortObj.Add("version1.0");//API协议版本，可选值:1.0
-            string Sstring = sortObj.GetSortSign();
-            Sstring = Helper.GetValue("AppSecret") + Sstring + Helper.GetValue("AppSecret");
-            string sign = SignSort.SysMd5(Sstring);//sign值，32位小写签名
+            string signText = sortObj.GetSortSign();
+            signText = Helper.GetValue("AppSecret") + signText + Helper.GetValue("AppSecret");
+            string sign = SignSort.SysMd5(signText);//sign值，32位小写签名
             Dictionary<string, object> dict = new Dictionary<string, object>();
             dict.Add("access_token", Helper.GetValue("access_token").ToLower());//商家OAuth授权码
             dict.Add("app_key", Helper.GetValue("AppKey"));//分配的app_key
-            dict.Add("method", functions);//接口方法名
+            dict.Add("method", method);//接口方法名
             dict.Add("format", "json");//固定为json
             for (int i = 0; i < list.Count; i++)
             {
