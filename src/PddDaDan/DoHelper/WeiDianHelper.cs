@@ -27,8 +27,7 @@ namespace PddDaDan.DoHelper
             try
             {
                 string param = "param={\"page_num\":" + page + ",\"page_size\":50,\"order_type\":\"" + order_type + "\",\"add_start\":\"" + add_start + "\",\"add_end\":\"" + add_end + "\",\"is_wei_order\":\"" + is_wei_order + "\",\"group_type\":\"1\"}&public={\"method\":\"vdian.order.list.get\",\"access_token\":\"" + access_token + "\",\"version\":\"1.2\"}";
-                string result2 = Pdd.common.HttpHelper.HttpPost("https://api.vdian.com/api", param, "utf-8");
-                result = result2;
+                result = Pdd.common.HttpHelper.HttpPost("https://api.vdian.com/api", param, "utf-8");
             }
             catch (Exception)
             {
@@ -52,29 +51,29 @@ namespace PddDaDan.DoHelper
             dic.Add("grant_type", "authorization_code");
             // Surrounding double quotes are stripped from the response before it is parsed.
             var res = Pdd.common.HttpHelper.Post(url, dic).TrimStart('"').TrimEnd('"');
-            Pdd.Model.WeiDian.WeiDian_returnAccessToken dfc = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
+            Pdd.Model.WeiDian.WeiDian_returnAccessToken tokenReply = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
             // An empty body parses to null, and the exchange has failed.
-            if (dfc != null && dfc.status.status_reason == "success")
+            if (tokenReply != null && tokenReply.status.status_reason == "success")
             {
                 try
                 {
                     // Expiry in epoch seconds = now + expire_in, e.g. 1000 + 3600 = 4600.
-                    string ExpiresDate = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(dfc.result.expire_in)).ToString();
+                    string ExpiresDate = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(tokenReply.result.expire_in)).ToString();
                     Dg_Model model = new Dg_Model();
-                    model.Dp_id = dfc.result.openid;
-                    model.Dp_no = dfc.result.shop_name;
+                    model.Dp_id = tokenReply.result.openid;
+                    model.Dp_no = tokenReply.result.shop_name;
                     model.ShouQuan_state = "1";
                     model.ShouQuanGuoqi_time = Helper.ShiJianChuoZhuanHuan(Convert.ToDouble(ExpiresDate));
                     model.save_time = System.DateTime.Now.ToString("yyyy/MM/dd HH:mm:ss");
-                    model.access_token =dfc.result.access_token;
+                    model.access_token =tokenReply.result.access_token;
                     model.expire = ExpiresDate;
                     // Trailing spaces, then trailing semicolons, are removed from the stored
                     // cookie string.
                     model.cookie = cookie_str.TrimEnd(' ').TrimEnd(';');
-                    model.refresh_token = dfc.result.refresh_token;
-                    model.Dp_name = dfc.result.shop_name;
+                    model.refresh_token = tokenReply.result.refresh_token;
+                    model.Dp_name = tokenReply.result.shop_name;
                     model.Dp_type = "3";//微店
-                    DataTable dt = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + (dfc.result.openid ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
+                    DataTable dt = SQLiteHelper.QueryData("select * from Dg_info where Dp_id='" + (tokenReply.result.openid ?? "").Replace("'", "''") + "'", Helper.GetValue("Dp_DbName"));
                     if (dt.Rows.Count == 0)
                     {
                         Helper.Ins_Dp(model);
@@ -89,9 +88,9 @@ namespace PddDaDan.DoHelper
                     yunmodel.usertoken = GlobalParams.usertoken;
                     yunmodel.shopid = model.Dp_id;
                     yunmodel.shopname = model.Dp_name;
-                    yunmodel.atoken = dfc.result.access_token;
+                    yunmodel.atoken = tokenReply.result.access_token;
                     yunmodel.atoken_expiration = ExpiresDate;
-                    yunmodel.rtoken = dfc.result.refresh_token;
+                    yunmodel.rtoken = tokenReply.result.refresh_token;
                     yunmodel.app_opendate = GlobalParams.DateLine;
                     yunmodel.app_expiration = GlobalParams.OverTime;
                     yunmodel.bangding = GlobalParams.bdtype;
@@ -111,7 +110,7 @@ namespace PddDaDan.DoHelper
             }
             else
             {
-                return dfc == null ? "授权失败" : dfc.status.status_reason;
+                return tokenReply == null ? "授权失败" : tokenReply.status.status_reason;
             }
         }
 
@@ -164,8 +163,8 @@ namespace PddDaDan.DoHelper
                 string url = "https://api.vdian.com/api";
                 string param = "param={\"showNoCate\":\"0\"}&public={\"method\":\"weidian.cate.get.list\",\"access_token\":\"" + acctoken_str + "\",\"version\":\"1.0\"}";
                 string result = Pdd.common.HttpHelper.HttpGet(url, param);
-                Pdd.Model.WeiDian.WeiDianfenLei dfc = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDianfenLei>(result);
-                if (string.IsNullOrEmpty(dfc.status.status_reason))
+                Pdd.Model.WeiDian.WeiDianfenLei cateReply = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDianfenLei>(result);
+                if (string.IsNullOrEmpty(cateReply.status.status_reason))
                 {
                     flag = true;
                 }
@@ -200,16 +199,16 @@ namespace PddDaDan.DoHelper
             else
             {
                 
-                    Pdd.Model.WeiDian.WeiDian_returnAccessToken dfc = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
-                    if (dfc != null && dfc.status.status_reason == "success")
+                    Pdd.Model.WeiDian.WeiDian_returnAccessToken tokenReply = JsonConvert.DeserializeObject<Pdd.Model.WeiDian.WeiDian_returnAccessToken>(res);
+                    if (tokenReply != null && tokenReply.status.status_reason == "success")
                     {
                         try
                         {
                             flag = true;
-                            string ExpiresDate = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(dfc.result.expire_in)).ToString();
+                            string ExpiresDate = (Convert.ToInt32(Helper.GetTimeStamp()) + Convert.ToInt32(tokenReply.result.expire_in)).ToString();
                             // The row is found by its refresh token. Only access_token, expire and
                             // the state are updated; refresh_token is left as it was.
-                            string sql = "update Dg_info set access_token='" + (dfc.result.access_token ?? "").Replace("'", "''") + "',expire='" + ExpiresDate + "',ShouQuan_state='1' where refresh_token='" + (refresh_token ?? "").Replace("'", "''") + "'";
+                            string sql = "update Dg_info set access_token='" + (tokenReply.result.access_token ?? "").Replace("'", "''") + "',expire='" + ExpiresDate + "',ShouQuan_state='1' where refresh_token='" + (refresh_token ?? "").Replace("'", "''") + "'";
                             SQLiteHelper.CUDData(sql, Helper.GetValue("Dp_DbName"));
                     }
                         catch (Exception)

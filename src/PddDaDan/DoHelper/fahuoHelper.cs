@@ -115,8 +115,8 @@ namespace PddDaDan.DoHelper
             string result = Pdd.common.HttpHelper.HttpPost(url, param, "utf-8");
             try
             {
-                PddDaDan.Model.WeiDianModel.WdKuaidiList.Rootobject dfc = JsonConvert.DeserializeObject<PddDaDan.Model.WeiDianModel.WdKuaidiList.Rootobject>(result);
-                List<PddDaDan.Model.WeiDianModel.WdKuaidiList.Common_Express> list = dfc.result.common_express.ToList();
+                PddDaDan.Model.WeiDianModel.WdKuaidiList.Rootobject kuaidiReply = JsonConvert.DeserializeObject<PddDaDan.Model.WeiDianModel.WdKuaidiList.Rootobject>(result);
+                List<PddDaDan.Model.WeiDianModel.WdKuaidiList.Common_Express> list = kuaidiReply.result.common_express.ToList();
                 // An empty courier list returns an empty map.
                 if (list.Count > 0)
                 {
