@@ -39,7 +39,7 @@ namespace Pdd
         /// <param name="e"></param>
         private void btn_send_Click(object sender, EventArgs e)
         {
-            string phone = this.txt_phoneno.Text.Trim(new char[1] { ' ' });
+            string phone = this.txt_phoneno.Text.Trim(' ');
             string yanzhengma = "";
             string shoujihao = "";
             this.count = 60;
@@ -126,8 +126,8 @@ namespace Pdd
 
         private void btn_tijiao_Click(object sender, EventArgs e)
         {
-            string message = this.txt_message_duanxin.Text.Trim(new char[1] { ' ' });
-            string qq = this.txt_qqno.Text.Trim(new char[1] { ' ' });
+            string message = this.txt_message_duanxin.Text.Trim(' ');
+            string qq = this.txt_qqno.Text.Trim(' ');
             if (string.IsNullOrEmpty(message))
             {
                 MessageBox.Show("请填写验证码");
