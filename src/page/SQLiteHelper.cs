@@ -50,10 +50,9 @@ namespace page
                     CommandText.Append("password NVARCHAR(500),");
                     CommandText.Append("cookie NVARCHAR(500)");
                     CommandText.Append(")");
-                    string sql1 = CommandText.ToString();
 
                     SQLiteCommand cmd = new SQLiteCommand(CommandText.ToString(), cnn);
-                    int a = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     cnn.Close();
                     cmd.Dispose();
                 }
@@ -137,10 +136,9 @@ namespace page
                     CommandText.Append("is_erShou NVARCHAR(100),");
                     CommandText.Append("zhuaQu_state NVARCHAR(100)");
                     CommandText.Append(")");
-                    string sql1 = CommandText.ToString();
 
                     SQLiteCommand cmd = new SQLiteCommand(CommandText.ToString(), cnn);
-                    int a = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     cnn.Close();
                     cmd.Dispose();
                 }
@@ -223,10 +221,9 @@ namespace page
                     CommandText.Append("is_erShou NVARCHAR(100),");
                     CommandText.Append("zhuaQu_state NVARCHAR(100)");
                     CommandText.Append(")");
-                    string sql1 = CommandText.ToString();
 
                     SQLiteCommand cmd = new SQLiteCommand(CommandText.ToString(), cnn);
-                    int a = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     cnn.Close();
                     cmd.Dispose();
                 }
@@ -254,10 +251,9 @@ namespace page
                     CommandText.Append("save_time NVARCHAR(500),");
                     CommandText.Append("state NVARCHAR(500)");
                     CommandText.Append(")");
-                    string sql1 = CommandText.ToString();
 
                     SQLiteCommand cmd = new SQLiteCommand(CommandText.ToString(), cnn);
-                    int a = cmd.ExecuteNonQuery();
+                    cmd.ExecuteNonQuery();
                     cnn.Close();
                     cmd.Dispose();
                 }

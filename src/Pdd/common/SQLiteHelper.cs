@@ -105,11 +105,10 @@ namespace Pdd.common
           
                 sb.Append(")");
 
-                string sql = sb.ToString();
                 // CREATE TABLE throws if the table already exists, so this must only run right
                 // after CreateFile.
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
             }
@@ -245,7 +244,7 @@ namespace Pdd.common
                 sb.Append(")");
 
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
             }
@@ -290,7 +289,7 @@ namespace Pdd.common
                 sb.Append(")");
 
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
             }
@@ -335,9 +334,8 @@ namespace Pdd.common
                 sb.Append("cookie NVARCHAR(500)");
                 sb.Append(")");
 
-                string sql = sb.ToString();
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
 
@@ -397,9 +395,8 @@ namespace Pdd.common
                 sb.Append("password NVARCHAR(500)");
                 sb.Append(")");
 
-                string sql = sb.ToString();
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
 
@@ -435,9 +432,8 @@ namespace Pdd.common
                 sb.Append("pwd NVARCHAR(500)");
                 sb.Append(")");
 
-                string sql = sb.ToString();
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
             }
@@ -536,9 +532,8 @@ namespace Pdd.common
                 sb.Append("old_goods_MinPrice NVARCHAR(200),");
                 sb.Append("zhuaQu_state NVARCHAR(100)");
                 sb.Append(")");
-                string sql = sb.ToString();
                 SQLiteCommand Stel_Command = new SQLiteCommand(sb.ToString(), sld_Connection);
-                int stelCount = Stel_Command.ExecuteNonQuery();
+                Stel_Command.ExecuteNonQuery();
                 sld_Connection.Close();
                 Stel_Command.Dispose();
             }
