@@ -83,10 +83,10 @@ namespace page
             Cef.Initialize(settings, true, false);
             Cef.EnableHighDPISupport();
 
-            string huawei_url = "https://sellertw.shopeesz.com/";
+            string shop_url = "https://sellertw.shopeesz.com/";
             // The browser must be created after Cef.Initialize, or the cache path and user agent
             // above are not applied.
-            webBrowser1 = new CefSharp.WinForms.ChromiumWebBrowser(huawei_url);
+            webBrowser1 = new CefSharp.WinForms.ChromiumWebBrowser(shop_url);
 
             BrowserSettings browserSettings = new BrowserSettings
             {
@@ -127,7 +127,6 @@ namespace page
             {
                 try
                 {
-                    string code = "";
                     string db_name = Directory.GetCurrentDirectory() + "\\dp.sqlite";
                     if (File.Exists(db_name))
                     {
@@ -207,15 +206,14 @@ namespace page
         {
             // Blocking on .Result runs on the UI thread and waits for the renderer to return the
             // page source.
-            string month_haibao = webBrowser1.GetMainFrame().GetSourceAsync().Result;
+            string source = webBrowser1.GetMainFrame().GetSourceAsync().Result;
         }
 
         private void timer3_Tick(object sender, EventArgs e)
         {
-            string source = "";
             // Polls every 1000 ms once enabled; .Result blocks the UI thread on each tick until
             // the source arrives.
-            source = webBrowser1.GetMainFrame().GetSourceAsync().Result;
+            string source = webBrowser1.GetMainFrame().GetSourceAsync().Result;
             if(source!="")
             {
                 if(source.Contains("password"))
