@@ -344,25 +344,25 @@ namespace Pdd.authorize
             string url1 = "https://openapi.mogujie.com/invoke";
 
             string timestamp = Helper.GetTimeStamp();
-            string sign = Helper.GetValue("AppSecret");
+            string secret = Helper.GetValue("AppSecret");
 
             // The sign is the secret, then every request parameter except sign as key followed by
             // value in ascending key order, then the secret again. Any parameter added to or
             // changed in json_value1 must be mirrored here in the same position, or the digest
             // will not match the request.
-            string str1 = sign + "access_token" + obj.access_token + "app_key" + Helper.GetValue("AppKey") + "formatjsonmethodxiaodian.shop.getshopsign_methodmd5timestamp" + timestamp + "version1.0" + sign;
+            string signText = secret + "access_token" + obj.access_token + "app_key" + Helper.GetValue("AppKey") + "formatjsonmethodxiaodian.shop.getshopsign_methodmd5timestamp" + timestamp + "version1.0" + secret;
 
             // Encoding.Default is the machine's ANSI code page, so the hashed bytes depend on the
             // system locale once any value holds non-ASCII characters.
-            byte[] result = Encoding.Default.GetBytes(str1);
+            byte[] md5bytes = Encoding.Default.GetBytes(signText);
 
             System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
 
-            byte[] output = md5.ComputeHash(result);
+            byte[] output = md5.ComputeHash(md5bytes);
 
             // BitConverter gives pairs like "0A-1B". Removing the dashes and upper-casing yields
             // the 32-character hex string that is sent as sign.
-            string sg = BitConverter.ToString(output).Replace("-", "").ToUpper();
+            string sign = BitConverter.ToString(output).Replace("-", "").ToUpper();
 
 
             Dictionary<string, object> json_value1 = new Dictionary<string, object>();
@@ -371,7 +371,7 @@ namespace Pdd.authorize
             json_value1.Add("app_key", Helper.GetValue("AppKey"));
             json_value1.Add("method", "xiaodian.shop.getshop");
             json_value1.Add("format", "json");
-            json_value1.Add("sign", sg);
+            json_value1.Add("sign", sign);
             json_value1.Add("timestamp", timestamp);
             json_value1.Add("sign_method", "md5");
             json_value1.Add("version", "1.0");
@@ -508,7 +508,7 @@ namespace Pdd.authorize
                     // line.
                     string CookieValue = Helper.GetValue("cookie");
 
-                    string Get = HttpHelper.HttpGet4(url1, "", "", CookieValue, "");
+                    string sellerPage = HttpHelper.HttpGet4(url1, "", "", CookieValue, "");
 
                     string start = "user_model_data";
                     string end = "current_user";
@@ -516,21 +516,21 @@ namespace Pdd.authorize
                     // The shop name is embedded in the seller page. The text between
                     // "user_model_data" and "current_user" holds a ('...') call whose argument is
                     // Base64 of UTF-8 JSON with a shopName field.
-                    List<string> list_Dd_json = BaseTools.str_FindStr(Get, start, end, 1, true, false, false, "", "", "", "");
+                    List<string> list_Dd_json = BaseTools.str_FindStr(sellerPage, start, end, 1, true, false, false, "", "", "", "");
 
                     if (list_Dd_json.Count > 0)
                     {
                        start = "('";
                          end = "')";
 
-                        List<string> list_c55 = BaseTools.str_FindStr(list_Dd_json[0], start, end, 1, true, false, false, "", "", "", "");
+                        List<string> list_base64 = BaseTools.str_FindStr(list_Dd_json[0], start, end, 1, true, false, false, "", "", "", "");
 
-                        if (list_c55.Count > 0)
+                        if (list_base64.Count > 0)
                         {
                             // Invalid Base64 throws here. The catch then returns the exception
                             // text after the settings above were written and before the database
                             // row is saved.
-                            byte[] bytes = Convert.FromBase64String(list_c55[0]);
+                            byte[] bytes = Convert.FromBase64String(list_base64[0]);
                             string s = Encoding.UTF8.GetString(bytes);
 
                             GetShopNameModel rs = JsonConvert.DeserializeObject<GetShopNameModel>(s);
